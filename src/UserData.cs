@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UserData {
+
+	public string name;
+	
+	public int score;
+}
