@@ -1,0 +1,41 @@
+/// <summary>
+/// The keys of DataHandler's table; each name is the key string, through ToString().
+/// </summary>
+public enum ItemKeys
+{
+	fileVersion,
+	userdata,
+	isMusic,
+	isVibrat,
+	runTime,
+	isRate,
+	currentUser,
+	isMph,
+	isAutoLock,
+	lastRunTime,
+	currentMotor,
+	currentRoad,
+	gameVisualAngle,
+	playTime,
+	giftTime,
+	isGiftUsed,
+	gem,
+	rocket,
+	nitro,
+	giftGem,
+	giftRocket,
+	giftNitro,
+	carlock,
+	roadlock,
+	isUpdateDisplay,
+	updateDisplayTime,
+	carUpdateLevel,
+	isCar1Unlocked,
+	isCar2Unlocked,
+	isCar3Unlocked,
+	isCar4Unlocked,
+	isRoad1Unlocked,
+	isRoad2Unlocked,
+	isRoad3Unlocked,
+	scoreCount
+}

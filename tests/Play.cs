@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the game as the player does: a start in a fresh save folder, frames, taps and what was
+/// printed and drawn.
+/// </summary>
+public class Play : IDisposable
+{
+	public readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	public readonly List<string> printed = new List<string>();
+
+	public Play()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Directory.CreateDirectory(dataPath);
+		Start();
+	}
+
+	/// <summary>
+	/// A new start of the game, as a new process: its statics as they were, the save folder kept.
+	/// </summary>
+	public void Start(int toLevel = 1)
+	{
+		foreach (Type type in typeof(ScenesInit).Assembly.GetTypes())
+		{
+			if (type.Namespace == "UnityEngine" || type.ContainsGenericParameters || type.FullName.Contains("<")) continue;
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (type.TypeInitializer == null) continue;
+			// the runtime runs a static constructor once a process: call it again as new code
+			DynamicMethod rerun = new DynamicMethod("rerun", null, Type.EmptyTypes, type.Module, true);
+			ILGenerator il = rerun.GetILGenerator();
+			il.Emit(OpCodes.Call, type.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			((Action)rerun.CreateDelegate(typeof(Action)))();
+		}
+		Application.persistentDataPath = dataPath;
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Engine.Boot(ScenesInit.levels);
+		if (toLevel == 0) return;
+		Until(() => Engine.loadedLevel == 1, 2);
+		Run(0.1f);
+	}
+
+	public void Run(float seconds)
+	{
+		Engine.Run(seconds);
+		printed.AddRange(Engine.Drain());
+	}
+
+	public void Until(Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds / Engine.fixedStep && !done(); i++) Run(Engine.fixedStep);
+		Assert.True(done(), "not reached in " + seconds + " s");
+	}
+
+	public Engine.Drawn Drawn(string name)
+	{
+		List<Engine.Drawn> all = Engine.screen.Where(d => d.name == name).ToList();
+		return all.LastOrDefault(d => d.kind == "button") ?? all.LastOrDefault();
+	}
+
+	public bool Shows(string name) { return Drawn(name) != null; }
+
+	public void Tap(string name)
+	{
+		Engine.Drawn d = Drawn(name);
+		Assert.True(d != null, name + " is not on the screen");
+		Tap(d.rect.center);
+	}
+
+	public void Tap(Vector2 point)
+	{
+		Input.Tap(point);
+		Run(2 * Engine.fixedStep);
+	}
+
+	public void Key(KeyCode key)
+	{
+		Input.PressKey(key);
+		Run(Engine.fixedStep);
+	}
+
+	public int RunTime() { return int.Parse(new DataHandler().GetValueFromHashTable(ItemKeys.runTime.ToString()).ToString()); }
+
+	public void Dispose()
+	{
+		AndTrack.answerPaid = false;
+		try { Directory.Delete(dataPath, true); } catch (IOException) { }
+	}
+}
