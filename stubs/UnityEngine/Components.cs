@@ -133,8 +133,12 @@ namespace UnityEngine
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { oneShots.Add(c); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { oneShots.Add(c); }
+		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1); }
+		public void PlayOneShot(AudioClip c, float volumeScale)
+		{
+			oneShots.Add(c);
+			if (c != null && enabled) Engine.Print("sound " + c.name + " once on " + name);
+		}
 	}
 
 	public class AudioListener : Behaviour

@@ -40,6 +40,7 @@ namespace UnityEngine
 			public Rect rect;
 			public override string ToString()
 			{
+				if (kind == "sound") return "sound " + name + " on " + text;
 				return kind + " " + (name ?? "") + (string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\"") + " " + rect;
 			}
 		}
@@ -127,6 +128,9 @@ namespace UnityEngine
 				foreach (var t in g.components.OfType<GUITexture>())
 					if (t.enabled && t.texture != null)
 						drawing.Add(new Drawn { kind = "guitexture", name = t.texture.name, rect = t.ScreenRect() });
+			foreach (var g in LiveObjects())
+				foreach (var a in g.components.OfType<AudioSource>())
+					if (a.enabled && a.isPlaying) drawing.Add(new Drawn { kind = "sound", name = a.clip.name, text = g.name });
 			screen = drawing;
 			Input.EndFrame();
 
@@ -375,7 +379,7 @@ namespace UnityEngine
 					// as Unity: a script's public and [SerializeField] fields are copied; an engine part copies all its state
 					bool engineType = t.Namespace == "UnityEngine";
 					if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly) continue;
 					f.SetValue(dst, CopyValue(f.GetValue(src), map));
 				}
 			if (src is Behaviour) ((Behaviour)dst).enabled = ((Behaviour)src).enabled;

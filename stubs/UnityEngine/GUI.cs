@@ -260,9 +260,11 @@ namespace UnityEngine
 		public static bool Button(Rect position, GUIContent content) { return Button(position, content, skin.button); }
 		public static bool Button(Rect position, GUIContent content, GUIStyle style)
 		{
-			// a button is named after its picture, else its style's background, else its text
+			// a button is named after its picture, else its style's background (or pressed background)
 			string name = content.image != null ? content.image.name
-				: style != null && style.normal.background != null ? style.normal.background.name : null;
+				: style == null ? null
+				: style.normal.background != null ? style.normal.background.name
+				: style.active.background != null ? style.active.background.name : null;
 			Record("button", name, content.text, position);
 			return Clicked(Place(position));
 		}
