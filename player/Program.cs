@@ -60,11 +60,11 @@ static class Program
 					p = hit.rect.center;
 				}
 				Input.Tap(p);
-				Engine.Run(2 * Engine.fixedStep);
+				Engine.Run(3 * Engine.fixedStep);
 				break;
 			case "drag":
 				Input.Drag(new Vector2(F(w[1]), F(w[2])), new Vector2(F(w[3]), F(w[4])));
-				Engine.Run(2 * Engine.fixedStep);
+				Engine.Run(3 * Engine.fixedStep);
 				break;
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));

@@ -18,6 +18,7 @@ public class ScenesInit
 
 	private static GameObject homePage;
 	private static GameObject playMusic;
+	private static GameObject carSelection;
 
 	/// <summary>
 	/// The levels of the build, in order.
@@ -58,7 +59,49 @@ public class ScenesInit
 		{
 			homePage = new GameObject("Homepage");
 			homePage.AddComponent<GUIHomepage>().playMusic = playMusic;
+			carSelection = CarSelection();
+			carSelection.SetActive(false);
 		}
+	}
+
+	/// <summary>
+	/// The car selection: the five models, the portal that marks the chosen one, and the camera that
+	/// SelectMoto moves from one model to the next.
+	/// </summary>
+	static GameObject CarSelection()
+	{
+		GameObject root = new GameObject("SelectMoto");
+		string[] models = { "BMWZ4Mdl", "FerrariMdl", "LambMdl", "BMWI8Mdl", "TractorMdl" };
+		Vector3[] cameraPos = { new Vector3(2752.669f, 28.92628f, 11.50749f), new Vector3(2793.856f, 28.92628f, 48.31605f),
+			new Vector3(2842.208f, 28.92628f, 22.3624f), new Vector3(2833.895f, 28.92628f, -33.55176f), new Vector3(2777.87f, 28.92628f, -42.6045f) };
+		float[] cameraYaw = { 102.3f, 171.679f, 241.2884f, 314.5542f, 387.4612f };
+		for (int i = 0; i < models.Length; i++)
+		{
+			// each model stands on the ground where its camera position looks
+			Quaternion look = Quaternion.Euler(35.38556f, cameraYaw[i], 0);
+			GameObject model = new GameObject(models[i]);
+			model.transform.parent = root.transform;
+			model.transform.position = cameraPos[i] + look * Vector3.forward * 50f;
+			model.AddComponent<MeshRenderer>();
+		}
+		GameObject portal = new GameObject("Portal");
+		portal.tag = "PorEff";
+		portal.transform.parent = root.transform;
+
+		GameObject selectCamera = new GameObject("SelectCamera");
+		selectCamera.transform.parent = root.transform;
+		selectCamera.transform.position = cameraPos[0];
+		selectCamera.AddComponent<Camera>();
+		SelectMoto select = selectCamera.AddComponent<SelectMoto>();
+		select.playMusic = playMusic;
+		select.next = Blank("next", 120, 120);
+		select.nextOn = Blank("nextOn", 120, 120);
+		select.prew = Blank("prew", 120, 120);
+		select.prewOn = Blank("prewOn", 120, 120);
+		select.backBtn = Blank("backBtn", 120, 100);
+		select.backBtnOn = Blank("backBtnOn", 120, 100);
+		select.motoDescBg = Blank("motoDescBg", 600, 420);
+		return root;
 	}
 
 	/// <summary>
@@ -69,6 +112,7 @@ public class ScenesInit
 		if (homePage != null)
 		{
 			homePage.SetActive(scene == 0);
+			carSelection.SetActive(scene == 2);
 		}
 	}
 

@@ -1361,6 +1361,7 @@ public class SelectMoto : MonoBehaviour {
 	/// </param>
 	void PurchaseFailed(string str) {
 		if(((IList)Common.productGemID).Contains(str)){
+			sTime = Time.time;
 			showGemPurchaseFailedAlert = true;
 			showGemPurchaseSuccessAlert = false;
 		} else {

@@ -82,7 +82,7 @@ public class Play : IDisposable
 	public void Tap(Vector2 point)
 	{
 		Input.Tap(point);
-		Run(2 * Engine.fixedStep);
+		Run(3 * Engine.fixedStep);
 	}
 
 	public void Key(KeyCode key)

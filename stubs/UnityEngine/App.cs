@@ -119,10 +119,11 @@ namespace UnityEngine
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 		public static void Tap(Vector2 p)
 		{
+			// as in Unity, a button takes the click when the finger lifts
 			pendingEvents.Enqueue(new Event { type = EventType.MouseDown, mousePosition = p });
-			pendingTaps.Enqueue(p);
-			pendingEvents.Enqueue(new Event { type = EventType.MouseUp, mousePosition = p });
 			pendingTaps.Enqueue(null);
+			pendingEvents.Enqueue(new Event { type = EventType.MouseUp, mousePosition = p });
+			pendingTaps.Enqueue(p);
 			TouchAt(p, TouchPhase.Began);
 		}
 		public static void Drag(Vector2 from, Vector2 to)

@@ -275,6 +275,7 @@ namespace UnityEngine
 			if (!enabled || tapSpent || Input.tap == null || !screenRect.Contains(Input.tap.Value)) return false;
 			tapSpent = true;
 			changed = true;
+			Event.current.Use();
 			return true;
 		}
 
