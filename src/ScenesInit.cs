@@ -19,6 +19,7 @@ public class ScenesInit
 	private static GameObject homePage;
 	private static GameObject playMusic;
 	private static GameObject carSelection;
+	private static GameObject roadSelection;
 
 	/// <summary>
 	/// The levels of the build, in order.
@@ -61,6 +62,16 @@ public class ScenesInit
 			homePage.AddComponent<GUIHomepage>().playMusic = playMusic;
 			carSelection = CarSelection();
 			carSelection.SetActive(false);
+			roadSelection = new GameObject("SelectRoad");
+			SelectRoad road = roadSelection.AddComponent<SelectRoad>();
+			road.playMusic = playMusic;
+			road.next = Blank("next", 120, 120);
+			road.nextOn = Blank("nextOn", 120, 120);
+			road.prew = Blank("prew", 120, 120);
+			road.prewOn = Blank("prewOn", 120, 120);
+			road.backBtn = Blank("backBtn", 120, 100);
+			road.backBtnOn = Blank("backBtnOn", 120, 100);
+			roadSelection.SetActive(false);
 		}
 	}
 
@@ -113,6 +124,7 @@ public class ScenesInit
 		{
 			homePage.SetActive(scene == 0);
 			carSelection.SetActive(scene == 2);
+			roadSelection.SetActive(scene == 3);
 		}
 	}
 
