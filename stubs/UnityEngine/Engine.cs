@@ -75,7 +75,7 @@ namespace UnityEngine
 		static void BuildLevel(int index)
 		{
 			foreach (var g in objects.ToList())
-				if (!g.destroyed && !g.transform.root.gameObject.keep && !g.isAsset && g.transform.root.gameObject == g) DestroyNow(g);
+				if (!g.destroyed && !g.keep && g.transform.parentT == null) DestroyNow(g);
 			objects.RemoveAll(g => g.destroyed);
 			invokes.RemoveAll(i => i.owner.destroyed);
 			loadedLevel = index;

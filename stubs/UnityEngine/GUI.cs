@@ -79,7 +79,7 @@ namespace UnityEngine
 		{
 			string key = path + "|" + type.Name;
 			Object o;
-			if (cache.TryGetValue(key, out o)) return o;
+			if (cache.TryGetValue(key, out o) && (ReferenceEquals(o, null) || !o.destroyed)) return o;
 			string dir = Path.Combine(root, Path.GetDirectoryName(path) ?? "");
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
 			if (file != null)
@@ -95,6 +95,7 @@ namespace UnityEngine
 						var go = Engine.Prefab(new GameObject(name));
 						go.transform.position = new Vector3(0.5f, 0.5f, 0);
 						var g = go.AddComponent<GUITexture>();
+						go.AddComponent<Animation>();
 						g.texture = tex;
 						g.pixelInset = new Rect(-tex.width / 2f, -tex.height / 2f, tex.width, tex.height);
 						go.transform.localScale = Vector3.zero;

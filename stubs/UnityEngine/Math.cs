@@ -108,6 +108,14 @@ namespace UnityEngine
 		}
 		static float Wrap(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 359.9995f ? 0 : a; }
 
+		public Quaternion normalized
+		{
+			get
+			{
+				float m = (float)Math.Sqrt(Dot(this, this));
+				return m < 1e-6f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
+			}
+		}
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 		public static float Angle(Quaternion a, Quaternion b)
@@ -119,6 +127,7 @@ namespace UnityEngine
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp01(t);
+			a = a.normalized; b = b.normalized;
 			float d = Dot(a, b);
 			if (d < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
 			float wa, wb;

@@ -244,7 +244,7 @@ namespace UnityEngine
 		Quaternion localRot = Quaternion.identity;
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
+		public Quaternion localRotation { get { return localRot; } set { localRot = value.normalized; } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentT == null ? scale : Vector3.Scale(parentT.lossyScale, scale); } }
@@ -257,7 +257,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentT == null ? localRot : parentT.rotation * localRot; }
-			set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+			set { localRot = parentT == null ? value.normalized : Quaternion.Inverse(parentT.rotation) * value.normalized; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
