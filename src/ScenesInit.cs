@@ -264,6 +264,12 @@ public class ScenesInit
 			GameObject start = Child(piece, "RoadMove", Vector3.zero);
 			Trigger(start, new Vector3(20f, 10f, 2f));
 			start.AddComponent<RoadMove>().index = i == 0 ? pieces.Length : i;
+			// the sides of the road: riding into them is a crash
+			foreach (float side in new float[] { -3.6f, 3.6f })
+			{
+				Child(piece, "Side", new Vector3(side, 0, length / 2f)).AddComponent<BoxCollider>().size = new Vector3(0.5f, 4f, length);
+				piece.transform.GetChild(piece.transform.childCount - 1).tag = "road";
+			}
 		}
 		GameObject tunnel = road.transform.Find(pieces[3]).gameObject;
 		Trigger(Child(tunnel, "IntoHole", new Vector3(0, 0, 50)), new Vector3(20f, 10f, 2f)).gameObject.AddComponent<IntoHole>();

@@ -91,6 +91,38 @@ public class Play : IDisposable
 		Run(Engine.fixedStep);
 	}
 
+	/// <summary>
+	/// Play on the home page: the race loads and the bike is placed.
+	/// </summary>
+	public GameObject Race()
+	{
+		Tap("homepage_btn_play");
+		Until(() => ScenesInit.mode == 1 && CameraScript.moto != null, 3);
+		return CameraScript.moto;
+	}
+
+	/// <summary>
+	/// Rides until the first wave of traffic is out, then holds back the next ones, and places one
+	/// of its cars in the given lane (1 to 3) the given distance ahead; the others are left behind.
+	/// </summary>
+	public CarAI CarAhead(int lane, float distance)
+	{
+		Input.SetAxis("Vertical", 1);
+		ItemsAndMessages.lastBossFinishTime = Time.time - 2.5f;
+		Until(() => Car.cars != null && Car.cars.Any(c => c != null && c.GetComponent<CarAI>().isEnable), 10);
+		ItemsAndMessages.lastBossFinishTime = 1e9f;
+		CarAI car = null;
+		foreach (GameObject other in Car.cars.Where(c => c != null))
+		{
+			if (car == null) car = other.GetComponent<CarAI>();
+			else other.transform.position += new Vector3(0, 0, -1000);
+		}
+		car.isTurn = false;
+		car.roadway = lane;
+		car.transform.position = new Vector3(0, car.transform.position.y, Car.currentPostion.z + distance);
+		return car;
+	}
+
 	public int RunTime() { return int.Parse(new DataHandler().GetValueFromHashTable(ItemKeys.runTime.ToString()).ToString()); }
 
 	public void Dispose()
