@@ -153,8 +153,13 @@ public class ScenesInit
 	{
 		string name = "moto00" + index;
 		GameObject bike = Prefab(name + "_full");
-		bike.tag = "Player";
-		Body(bike, new Vector3(0.6f, 1.2f, 2f), false);
+		// the body that crashes (a trigger during nitro) is the child Collider1
+		GameObject body = Child(bike, "Collider1", Vector3.zero);
+		body.tag = "Player";
+		BoxCollider box = body.AddComponent<BoxCollider>();
+		box.size = new Vector3(0.6f, 1.2f, 2f);
+		box.center = new Vector3(0, 0.6f, 0);
+		bike.AddComponent<Rigidbody>().useGravity = false;
 		bike.AddComponent<AudioSource>();
 		FillArt(bike.AddComponent<Car>());
 		foreach (string pipe in new string[] { "TailpipeLeft", "TailpipeRight" })
@@ -167,7 +172,6 @@ public class ScenesInit
 		Child(geo, name + "_geo_left", Vector3.zero).AddComponent<MeshRenderer>();
 		Child(geo, name + "_geo_right", Vector3.zero).AddComponent<MeshRenderer>();
 		Child(bike, name + "_shadow", Vector3.zero).AddComponent<MeshRenderer>();
-		Child(bike, "Collider1", Vector3.zero);
 		Child(bike, "WheelFront", new Vector3(0, 0.3f, 0.7f)).AddComponent<Wheel>();
 		Child(bike, "WheelBack", new Vector3(0, 0.3f, -0.7f)).AddComponent<Wheel>();
 		return bike;
@@ -181,13 +185,13 @@ public class ScenesInit
 		GameObject car = Prefab("Car" + size);
 		car.tag = "car";
 		float length = CarAI.carLength[size - 1];
-		Body(car, new Vector3(1.8f, 1.5f, length), false);
+		Body(car, new Vector3(1.8f, 3f, length), false);
 		car.AddComponent<MeshRenderer>();
 		FillArt(car.AddComponent<CarAI>()).size = size;
 		Child(car, "car_left", Vector3.zero).AddComponent<MeshRenderer>();
 		Child(car, "car_right", Vector3.zero).AddComponent<MeshRenderer>();
 		GameObject nearMiss = Child(car, "NearMiss", Vector3.zero);
-		Trigger(nearMiss, new Vector3(5f, 2f, length));
+		Trigger(nearMiss, new Vector3(5f, 3f, length));
 		if (size == 1 || size == 7 || size == 8 || size == 9)
 		{
 			ScoreArt(nearMiss.AddComponent<SmallCarCollider>());

@@ -49,7 +49,7 @@ public class RaceTests
 		using (Play play = new Play())
 		{
 			GameObject bike = play.Race();
-			bike.collider.enabled = false;
+			bike.transform.Find("Collider1").collider.enabled = false;
 			Input.SetAxis("Vertical", 1);
 			play.Until(() => Car.roadblocks != null && Car.roadblocks.Any(r => r != null && r.GetComponent<RoadBlock>().isEnabled), 20);
 			CarAI[] cars = Car.cars.Where(c => c != null).Select(c => c.GetComponent<CarAI>()).Where(c => c.isEnable).ToArray();
