@@ -46,7 +46,15 @@ static class Program
 		switch (w[0])
 		{
 			case "wait":
-				Engine.Run(w.Length > 1 ? F(w[1]) : 1);
+				// the game's own threads (its downloads) run beside it, so waiting takes real time too
+				var clock = System.Diagnostics.Stopwatch.StartNew();
+				float seconds = w.Length > 1 ? F(w[1]) : 1;
+				for (int frame = 1; frame <= Math.Max(1, (int)Math.Round(seconds / Engine.fixedStep)) && !Engine.quitRequested; frame++)
+				{
+					Engine.Frame();
+					int ahead = (int)(frame * Engine.fixedStep * 1000 - clock.ElapsedMilliseconds);
+					if (ahead > 0) System.Threading.Thread.Sleep(ahead);
+				}
 				break;
 			case "tap":
 				Vector2 p;

@@ -29,7 +29,7 @@ public class Play : IDisposable
 	/// <summary>
 	/// A new start of the game, as a new process: its statics as they were, the save folder kept.
 	/// </summary>
-	public void Start(int toLevel = 1)
+	public void Start(int toLevel = 1, bool network = false)
 	{
 		foreach (Type type in typeof(ScenesInit).Assembly.GetTypes())
 		{
@@ -45,7 +45,7 @@ public class Play : IDisposable
 			((Action)rerun.CreateDelegate(typeof(Action)))();
 		}
 		Application.persistentDataPath = dataPath;
-		Application.internetReachability = NetworkReachability.NotReachable;
+		Application.internetReachability = network ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 		Engine.Boot(ScenesInit.levels);
 		if (toLevel == 0) return;
 		Until(() => Engine.loadedLevel == 1, 2);
@@ -61,6 +61,19 @@ public class Play : IDisposable
 	public void Until(Func<bool> done, float seconds)
 	{
 		for (int i = 0; i < seconds / Engine.fixedStep && !done(); i++) Run(Engine.fixedStep);
+		Assert.True(done(), "not reached in " + seconds + " s");
+	}
+
+	/// <summary>
+	/// Runs frames in real time, for what the game's own threads do beside it.
+	/// </summary>
+	public void UntilInRealTime(Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds / Engine.fixedStep && !done(); i++)
+		{
+			Run(Engine.fixedStep);
+			System.Threading.Thread.Sleep((int)(Engine.fixedStep * 1000));
+		}
 		Assert.True(done(), "not reached in " + seconds + " s");
 	}
 
