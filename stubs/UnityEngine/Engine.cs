@@ -123,7 +123,8 @@ namespace UnityEngine
 
 			drawing = new List<Drawn>();
 			GUI.BeginFrame();
-			foreach (var b in LiveBehaviours()) if (b.isLive && b.started) Call(b, "OnGUI");
+			// as in Unity, each script's OnGUI begins with the default skin
+			foreach (var b in LiveBehaviours()) if (b.isLive && b.started) { GUI.skin = null; Call(b, "OnGUI"); }
 			foreach (var g in LiveObjects())
 				foreach (var t in g.components.OfType<GUITexture>())
 					if (t.enabled && t.texture != null)
