@@ -63,14 +63,7 @@ public class ScenesInit
 			carSelection = CarSelection();
 			carSelection.SetActive(false);
 			roadSelection = new GameObject("SelectRoad");
-			SelectRoad road = roadSelection.AddComponent<SelectRoad>();
-			road.playMusic = playMusic;
-			road.next = Blank("next", 120, 120);
-			road.nextOn = Blank("nextOn", 120, 120);
-			road.prew = Blank("prew", 120, 120);
-			road.prewOn = Blank("prewOn", 120, 120);
-			road.backBtn = Blank("backBtn", 120, 100);
-			road.backBtnOn = Blank("backBtnOn", 120, 100);
+			FillArt(roadSelection.AddComponent<SelectRoad>(), 120, 120).playMusic = playMusic;
 			roadSelection.SetActive(false);
 		}
 		else
@@ -312,6 +305,11 @@ public class ScenesInit
 	/// </summary>
 	static T FillArt<T>(T script) where T : MonoBehaviour
 	{
+		return FillArt(script, 64, 64);
+	}
+
+	static T FillArt<T>(T script, int width, int height) where T : MonoBehaviour
+	{
 		foreach (System.Reflection.FieldInfo field in script.GetType().GetFields())
 		{
 			if (field.IsStatic || field.GetValue(script) != null && !(field.GetValue(script) is System.Array))
@@ -320,7 +318,7 @@ public class ScenesInit
 			}
 			if (typeof(Texture).IsAssignableFrom(field.FieldType))
 			{
-				field.SetValue(script, Blank(field.Name, 64, 64));
+				field.SetValue(script, Blank(field.Name, width, height));
 			}
 			else if (field.FieldType == typeof(AudioClip))
 			{
@@ -331,7 +329,7 @@ public class ScenesInit
 				System.Array textures = (System.Array)field.GetValue(script) ?? System.Array.CreateInstance(field.FieldType.GetElementType(), 2);
 				for (int i = 0; i < textures.Length; i++)
 				{
-					textures.SetValue(Blank(field.Name + i, 64, 64), i);
+					textures.SetValue(Blank(field.Name + i, width, height), i);
 				}
 				field.SetValue(script, textures);
 			}
@@ -405,13 +403,8 @@ public class ScenesInit
 		selectCamera.AddComponent<Camera>();
 		SelectMoto select = selectCamera.AddComponent<SelectMoto>();
 		select.playMusic = playMusic;
-		select.next = Blank("next", 120, 120);
-		select.nextOn = Blank("nextOn", 120, 120);
-		select.prew = Blank("prew", 120, 120);
-		select.prewOn = Blank("prewOn", 120, 120);
-		select.backBtn = Blank("backBtn", 120, 100);
-		select.backBtnOn = Blank("backBtnOn", 120, 100);
 		select.motoDescBg = Blank("motoDescBg", 600, 420);
+		FillArt(select, 120, 120);
 		return root;
 	}
 

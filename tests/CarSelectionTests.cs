@@ -95,8 +95,7 @@ public class CarSelectionTests
 		{
 			new DataHandler().SaveCarLock(1);
 			new DataHandler().saveGiftGemAmount(1);
-			new DataHandler().saveGiftTime(System.DateTime.Now.AddDays(1).ToBinary().ToString());
-			new DataHandler().saveIsGiftUsed(0);
+			play.GiftClaimedToday();
 			new DataHandler().saveGemAmount(2);
 			play.Start();
 			OpenCarSelection(play);

@@ -12,8 +12,7 @@ public class ItemTests
 		using (Play play = new Play())
 		{
 			new DataHandler().SaveGiftNitroAmount(1);
-			new DataHandler().saveGiftTime(System.DateTime.Now.AddDays(1).ToBinary().ToString());
-			new DataHandler().saveIsGiftUsed(0);
+			play.GiftClaimedToday();
 			play.Start();
 			play.Race();
 			CarAI car = play.CarAhead(2, 40);

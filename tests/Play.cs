@@ -136,6 +136,15 @@ public class Play : IDisposable
 		return car;
 	}
 
+	/// <summary>
+	/// The daily gift was claimed today, so a start keeps the gift items.
+	/// </summary>
+	public void GiftClaimedToday()
+	{
+		new DataHandler().saveGiftTime(DateTime.Now.AddDays(1).ToBinary().ToString());
+		new DataHandler().saveIsGiftUsed(0);
+	}
+
 	public int RunTime() { return int.Parse(new DataHandler().GetValueFromHashTable(ItemKeys.runTime.ToString()).ToString()); }
 
 	public void Dispose()

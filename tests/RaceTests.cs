@@ -110,8 +110,7 @@ public class RaceTests
 		using (Play play = new Play())
 		{
 			new DataHandler().saveGiftGemAmount(1);
-			new DataHandler().saveGiftTime(System.DateTime.Now.AddDays(1).ToBinary().ToString());
-			new DataHandler().saveIsGiftUsed(0);
+			play.GiftClaimedToday();
 			new DataHandler().saveGemAmount(2);
 			play.Start();
 			GameObject bike = play.Race();
