@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -43,5 +45,38 @@ public class StartTests
 		Assert.Equal("<a>score 100</a>", StringEncryption.Decrypt(secret, "key one"));
 		Assert.StartsWith("Wrong Input.", StringEncryption.Decrypt("not written by it", "key one"));
 		Assert.NotEqual("<a>score 100</a>", StringEncryption.Decrypt(secret, "key two"));
+	}
+
+	[Fact]
+	public void TheHighScoreListKeepsTheTenBestOnceEachAndSkipsEmptyEntries()
+	{
+		using (Play play = new Play())
+		{
+			DataHandler data = new DataHandler();
+			for (int i = 1; i <= 12; i++)
+			{
+				data.SaveData("p" + i, i * 100, 1);
+			}
+			data.SaveData("p12", 1200, 1);
+			data.SaveData("", 5000, 1);
+			data.SaveData("zero", 0, 1);
+			play.Start();
+			List<UserData> list = (List<UserData>)new DataHandler().GetValueFromHashTable(ItemKeys.userdata.ToString());
+			Assert.Equal(Enumerable.Range(3, 10).Reverse().Select(i => i * 100), list.Select(u => u.score));
+			Assert.Equal(1200, Common.highScore);
+		}
+	}
+
+	[Fact]
+	public void AnUnreadableSaveFileIsDeletedAndTheDefaultsServe()
+	{
+		using (Play play = new Play())
+		{
+			File.WriteAllText(Path.Combine(play.dataPath, "car.xml"), "not a save file");
+			play.Start();
+			Assert.Contains("AndTrack.DeleteHighScore", play.printed);
+			Assert.Equal(3, new DataHandler().LoadGemAmount());
+			Assert.True(play.Shows("homepage_btn_play"));
+		}
 	}
 }
