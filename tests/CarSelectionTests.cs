@@ -19,13 +19,13 @@ public class CarSelectionTests
 		using (Play play = OpenCarSelection(new Play()))
 		{
 			Transform selectCamera = GameObject.Find("SelectCamera").transform;
-			Assert.True(Vector3.Distance(selectCamera.position, new Vector3(2752.669f, 28.92628f, 11.50749f)) < 0.01f);
+			Assert.True((selectCamera.position - new Vector3(2752.669f, 28.92628f, 11.50749f)).magnitude < 0.01f);
 			Assert.True(play.Shows("selectecar_btn_start"));
 			play.Tap("next");
 			Assert.StartsWith("Ferrari LAFERRARI", Description());
 			Assert.Contains("Total Miles: 50", Description());
 			play.Run(2);
-			Assert.True(Vector3.Distance(selectCamera.position, new Vector3(2793.856f, 28.92628f, 48.31605f)) < 0.01f);
+			Assert.True((selectCamera.position - new Vector3(2793.856f, 28.92628f, 48.31605f)).magnitude < 0.01f);
 			Input.Drag(new Vector2(100, 600), new Vector2(400, 600));
 			play.Run(0.1f);
 			Assert.StartsWith("Lamborghini Aventador", Description());

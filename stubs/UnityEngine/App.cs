@@ -11,9 +11,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, WP8Player = 20 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum SystemLanguage { Chinese = 6, English = 10, Unknown = 42 }
-	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum SystemLanguage { Chinese = 6, English = 10 }
 
 	public static class Application
 	{
@@ -41,8 +39,6 @@ namespace UnityEngine
 			set { dataPath = value; }
 		}
 		public static int targetFrameRate = -1;
-		public static int loadedLevel { get { return Engine.loadedLevel; } }
-		public static bool isLoadingLevel { get { return false; } }
 		public static void LoadLevel(int index) { Engine.LoadLevel(index); }
 		public static AsyncOperation LoadLevelAsync(int index) { return Engine.LoadLevelAsync(index); }
 		public static void OpenURL(string url) { Engine.Print("OpenURL " + url); }
@@ -53,11 +49,9 @@ namespace UnityEngine
 	{
 		public static int width = 800, height = 1280;
 		public static int sleepTimeout;
-		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
-		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight;
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+	public static class SleepTimeout { public const int SystemSetting = -2; }
 
 	public static class Time
 	{
@@ -67,30 +61,16 @@ namespace UnityEngine
 		public static float fixedDeltaTime = Engine.fixedStep;
 		public static float timeScale = 1;
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
-		public int tapCount;
-		public float deltaTime;
 	}
 
-	public enum KeyCode
-	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow, Home = 278, Menu = 319,
-		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-		Mouse0 = 323, Mouse1, Mouse2,
-		JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3
-	}
+	public enum KeyCode { None = 0, Escape = 27, F12 = 293, JoystickButton2 = 332 }
 
 	public static class Input
 	{
@@ -106,7 +86,6 @@ namespace UnityEngine
 		internal static Event guiEvent;
 		internal static string typedText;
 		public static Vector3 acceleration;
-		public static bool multiTouchEnabled = true;
 
 		internal static void Reset()
 		{
@@ -139,7 +118,7 @@ namespace UnityEngine
 
 		static Touch? queuedTap;
 		static bool tapEnding;
-		static void TouchAt(Vector2 p, TouchPhase phase) { queuedTap = new Touch { position = new Vector2(p.x, Screen.height - p.y), phase = phase, tapCount = 1 }; }
+		static void TouchAt(Vector2 p, TouchPhase phase) { queuedTap = new Touch { position = new Vector2(p.x, Screen.height - p.y), phase = phase }; }
 
 		internal static void BeginFrame()
 		{
@@ -159,36 +138,17 @@ namespace UnityEngine
 				var p = heldFinger.Value;
 				var phase = !heldBegan ? TouchPhase.Began : heldEnding ? TouchPhase.Ended : TouchPhase.Stationary;
 				heldBegan = true;
-				touchList.Add(new Touch { fingerId = 1, position = new Vector2(p.x, Screen.height - p.y), phase = phase, tapCount = 1 });
+				touchList.Add(new Touch { position = new Vector2(p.x, Screen.height - p.y), phase = phase });
 				if (heldEnding) heldFinger = null;
 			}
 			guiEvent = pendingEvents.Count > 0 ? pendingEvents.Dequeue() : null;
 			tap = pendingTaps.Count > 0 ? pendingTaps.Dequeue() : null;
 		}
-		internal static void EndFrame() { }
 
 		public static bool GetKeyDown(KeyCode key) { return keysNow.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysNow.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static bool GetKeyDown(string key) { KeyCode k; return Enum.TryParse(key, true, out k) && GetKeyDown(k); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && guiEvent != null && guiEvent.type == EventType.MouseDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && guiEvent != null && guiEvent.type == EventType.MouseUp; }
-		public static bool GetMouseButton(int button) { return button == 0 && touchList.Count > 0; }
-		public static Vector3 mousePosition
-		{
-			get
-			{
-				if (guiEvent != null) return new Vector3(guiEvent.mousePosition.x, Screen.height - guiEvent.mousePosition.y, 0);
-				return touchList.Count > 0 ? (Vector3)touchList[0].position : Vector3.zero;
-			}
-		}
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
-		public static Touch[] touches { get { return touchList.ToArray(); } }
-		public static bool anyKeyDown { get { return keysNow.Count > 0 || guiEvent != null; } }
-		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Portrait; } }
 	}
 
 	public static class Debug
@@ -196,9 +156,6 @@ namespace UnityEngine
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
 		public static void LogWarning(object message) { Engine.Print("Warning: " + message); }
 		public static void LogError(object message) { Engine.Print("Error: " + message); }
-		public static void LogException(Exception e) { Engine.LogException(e); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
 	}
 
 	public static class SystemInfo
@@ -213,8 +170,6 @@ namespace UnityEngine
 					return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(id + "/" + Environment.UserName)).Select(b => b.ToString("x2")));
 			}
 		}
-		public static string deviceModel { get { return "stand-in"; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
 	}
 
 	public static class Handheld

@@ -9,13 +9,8 @@ namespace UnityEngine
 {
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public bool useGravity = true, isKinematic, detectCollisions = true;
-		public float mass = 1, drag, angularDrag = 0.05f;
-		public void AddForce(Vector3 force) { velocity += force / mass * Engine.fixedStep; }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-		public void Sleep() { velocity = Vector3.zero; }
-		public void WakeUp() { }
+		public Vector3 velocity;
+		public bool useGravity = true, isKinematic;
 	}
 
 	public class Collider : Component
@@ -58,6 +53,7 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static HashSet<long> touching = new HashSet<long>();
+		internal static void Reset() { touching = new HashSet<long>(); }
 
 		internal static void Step(float dt)
 		{
@@ -119,14 +115,13 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public float length = 1;
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, playOnAwake = true, mute;
-		public float volume = 1, pitch = 1, minDistance = 1, maxDistance = 500;
+		public bool loop;
+		public float volume = 1, minDistance = 1;
 		public bool isPlaying { get; private set; }
 		/// <summary>The clips played once, newest last: what a listener would have heard.</summary>
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
@@ -143,53 +138,33 @@ namespace UnityEngine
 
 	public class AudioListener : Behaviour
 	{
-		public static float volume = 1;
-		public static bool pause;
-	}
-
-	public class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
 	public class Material
 	{
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-		public string name = string.Empty;
-		public Color color = Color.white;
-		public Shader shader;
 		public Material() { }
-		public Material(Material m) { name = m.name; color = m.color; shader = m.shader; foreach (var p in m.textures) textures[p.Key] = p.Value; }
-		public Material(Shader s) { shader = s; }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Material(Material m) { foreach (var p in m.textures) textures[p.Key] = p.Value; }
+		public Texture mainTexture { get { Texture t; return textures.TryGetValue("_MainTex", out t) ? t : null; } set { SetTexture("_MainTex", value); } }
 		public void SetTexture(string property, Texture t) { textures[property] = t; }
-		public Texture GetTexture(string property) { Texture t; return textures.TryGetValue(property, out t) ? t : null; }
-		public void SetColor(string property, Color c) { if (property == "_Color") color = c; }
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true, castShadows, receiveShadows;
+		public bool enabled = true;
 		Material[] mats = new[] { new Material() };
 		public Material material { get { return mats.Length > 0 ? mats[0] : null; } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return mats; } set { mats = value; } }
-		public Material[] sharedMaterials { get { return mats; } set { mats = value; } }
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 	public class MeshRenderer : Renderer { }
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth, aspect = 800f / 1280f;
-		public Color backgroundColor = Color.black;
+		public float fieldOfView = 60, farClipPlane = 1000;
 		public static Camera main
 		{
 			get { var g = GameObject.FindGameObjectWithTag("MainCamera"); return g != null ? g.GetComponent<Camera>() : null; }
 		}
-		public float pixelWidth { get { return Screen.width; } }
-		public float pixelHeight { get { return Screen.height; } }
 
 		// perspective projection: x right, y up from the bottom left corner, z the distance along the view
 		public Vector3 WorldToScreenPoint(Vector3 p)
@@ -199,58 +174,24 @@ namespace UnityEngine
 			if (Math.Abs(local.z) < 1e-5f) local.z = 1e-5f;
 			return new Vector3(Screen.width / 2f + local.x * f / local.z, Screen.height / 2f + local.y * f / local.z, local.z);
 		}
-		public Vector3 WorldToViewportPoint(Vector3 p)
-		{
-			var s = WorldToScreenPoint(p);
-			return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-		}
-		public Vector3 ScreenToWorldPoint(Vector3 s)
-		{
-			float f = Screen.height / 2f / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
-			var local = new Vector3((s.x - Screen.width / 2f) * s.z / f, (s.y - Screen.height / 2f) * s.z / f, s.z);
-			return transform.position + transform.rotation * local;
-		}
 	}
 
 	public class Skybox : Behaviour { public Material material; }
+	public class Light : Behaviour { }
 
-	public enum LightType { Spot, Directional, Point }
-	public class Light : Behaviour
-	{
-		public Color color = Color.white;
-		public float intensity = 1, range = 10;
-		public LightType type = LightType.Point;
-	}
 
-	public class AnimationState { public string name; public float speed = 1, time; public WrapMode wrapMode; }
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+
 	public class Animation : Behaviour
 	{
-		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public string playing { get; private set; }
-		public WrapMode wrapMode;
-		public bool isPlaying { get { return playing != null; } }
-		public AnimationState this[string name]
-		{
-			get { AnimationState s; if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name }; return s; }
-		}
 		public bool Play() { playing = playing ?? "default"; return true; }
 		public bool Play(string name) { playing = name; return true; }
-		public void CrossFade(string name) { playing = name; }
-		public void Stop() { playing = null; }
-		public bool IsPlaying(string name) { return playing == name; }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public bool enableEmission = true, loop = true, playOnAwake = true;
-		public float emissionRate = 10, startSpeed = 5, startSize = 1, startLifetime = 1;
-		public Color startColor = Color.white;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void Clear() { }
-		public void Emit(int count) { }
 	}
 }

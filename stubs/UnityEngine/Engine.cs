@@ -65,7 +65,7 @@ namespace UnityEngine
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); pendingDestroy.Clear(); lock (posted) posted.Clear();
 			screen = new List<Drawn>(); drawing = new List<Drawn>();
 			Time.time = 0; Time.timeScale = 1; Time.realtimeSinceStartup = 0; frameCount = 0;
-			Input.Reset(); GUI.Reset();
+			Input.Reset(); GUI.Reset(); Physics.Reset();
 			quitRequested = false;
 			pendingLevel = -1; pendingOperation = null;
 			levels = levelList;
@@ -133,7 +133,6 @@ namespace UnityEngine
 				foreach (var a in g.components.OfType<AudioSource>())
 					if (a.enabled && a.isPlaying) drawing.Add(new Drawn { kind = "sound", name = a.clip.name, text = g.name });
 			screen = drawing;
-			Input.EndFrame();
 
 			foreach (var p in pendingDestroy.ToList())
 				if (p.Value <= Time.time) { pendingDestroy.Remove(p); DestroyNow(p.Key); }
@@ -353,7 +352,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map)
 		{
-			var go = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name) { tag = src.tag };
 			go.activeField = src.activeField;
 			map[src] = go; map[src.transform] = go.transform;
 			if (parent != null) { go.transform.parentT = parent; parent.children.Add(go.transform); }
@@ -410,12 +409,8 @@ namespace UnityEngine
 
 	public class Coroutine { internal bool done; }
 	public class WaitForSeconds { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public class WaitForFixedUpdate { }
-	public class WaitForEndOfFrame { }
 	public class AsyncOperation
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1 : 0.9f; } }
-		public bool allowSceneActivation = true;
 	}
 }

@@ -12,18 +12,13 @@ namespace UnityEngine
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode;
-		public TextureWrapMode wrapMode;
 	}
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
 	public enum TextureFormat { Alpha8 = 1, ARGB4444, RGB24, RGBA32, ARGB32, RGB565 = 7, RGBA = 4 }
 
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		public static Texture2D whiteTexture { get { return new Texture2D(4, 4) { name = "white" }; } }
 
 		/// <summary>Reads a PNG's size from its header; false for bytes that are not a PNG.</summary>
 		public bool LoadImage(byte[] data)
@@ -39,9 +34,6 @@ namespace UnityEngine
 			Func<int, int> be = i => d[i] << 24 | d[i + 1] << 16 | d[i + 2] << 8 | d[i + 3];
 			return new KeyValuePair<int, int>(be(16), be(20));
 		}
-		public void Apply() { }
-		public void SetPixel(int x, int y, Color c) { }
-		public Color GetPixel(int x, int y) { return Color.clear; }
 	}
 
 	public class Font : Object { }
@@ -60,11 +52,6 @@ namespace UnityEngine
 			float x = p.x * Screen.width + pixelInset.x - s.x * Screen.width / 2;
 			float y = p.y * Screen.height + pixelInset.y - s.y * Screen.height / 2;
 			return new Rect(x, Screen.height - y - h, w, h);
-		}
-		public bool HitTest(Vector3 screenPoint)
-		{
-			var r = ScreenRect();
-			return r.Contains(new Vector2(screenPoint.x, Screen.height - screenPoint.y));
 		}
 	}
 
@@ -110,26 +97,17 @@ namespace UnityEngine
 			return cache[key] = o;
 		}
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static void UnloadUnusedAssets() { }
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
 
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor = Color.black;
+		public Color textColor = new Color(0, 0, 0, 1);
 	}
 
-	public class RectOffset
-	{
-		public int left, right, top, bottom;
-		public RectOffset() { }
-		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
-	}
 
 	public class GUIStyle
 	{
@@ -140,23 +118,8 @@ namespace UnityEngine
 		public int fontSize;
 		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public bool wordWrap, richText = true, stretchWidth, stretchHeight;
-		public float fixedWidth, fixedHeight;
-		public RectOffset border = new RectOffset(), padding = new RectOffset(), margin = new RectOffset(), overflow = new RectOffset();
-		public Vector2 contentOffset;
-		public ImagePosition imagePosition;
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other)
-		{
-			if (other == null) return;
-			name = other.name; font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
-			wordWrap = other.wordWrap; fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight;
-			normal = Copy(other.normal); active = Copy(other.active); hover = Copy(other.hover);
-			focused = Copy(other.focused); onNormal = Copy(other.onNormal); onActive = Copy(other.onActive);
-		}
-		static GUIStyleState Copy(GUIStyleState s) { return new GUIStyleState { background = s.background, textColor = s.textColor }; }
 		public static GUIStyle none { get { return new GUIStyle { name = "none" }; } }
-		public float lineHeight { get { return (fontSize > 0 ? fontSize : 16) * 1.2f; } }
 
 		// text measured as fixed-width glyphs of about half the font size
 		public Vector2 CalcSize(GUIContent content)
@@ -164,18 +127,14 @@ namespace UnityEngine
 			float size = fontSize > 0 ? fontSize : 16;
 			if (content.image != null) return new Vector2(content.image.width, content.image.height);
 			var lines = (content.text ?? "").Split('\n');
-			return new Vector2(lines.Max(l => l.Length) * size * 0.6f + padding.left + padding.right, lines.Length * size * 1.2f + padding.top + padding.bottom);
+			return new Vector2(lines.Max(l => l.Length) * size * 0.6f, lines.Length * size * 1.2f);
 		}
-		public float CalcHeight(GUIContent content, float width) { return CalcSize(content).y; }
 		public static implicit operator GUIStyle(string name) { return GUI.skin.GetStyle(name); }
 	}
 
 	public class GUISkin : Object
 	{
-		public Font font;
-		public GUIStyle box = new GUIStyle { name = "box" }, label = new GUIStyle { name = "label" }, button = new GUIStyle { name = "button" },
-			textField = new GUIStyle { name = "textfield" }, textArea = new GUIStyle { name = "textarea" }, toggle = new GUIStyle { name = "toggle" },
-			window = new GUIStyle { name = "window" };
+		public GUIStyle label = new GUIStyle { name = "label" }, button = new GUIStyle { name = "button" }, textField = new GUIStyle { name = "textfield" };
 		public GUIStyle[] customStyles = new GUIStyle[0];
 		public GUIStyle GetStyle(string styleName)
 		{
@@ -185,7 +144,7 @@ namespace UnityEngine
 		}
 		public GUIStyle FindStyle(string styleName)
 		{
-			foreach (var s in new[] { box, label, button, textField, textArea, toggle, window }.Concat(customStyles))
+			foreach (var s in new[] { label, button, textField }.Concat(customStyles))
 				if (s != null && string.Equals(s.name, styleName, StringComparison.OrdinalIgnoreCase)) return s;
 			return null;
 		}
@@ -193,23 +152,18 @@ namespace UnityEngine
 
 	public class GUIContent
 	{
-		public string text = string.Empty, tooltip = string.Empty;
+		public string text = string.Empty;
 		public Texture image;
-		public GUIContent() { }
 		public GUIContent(string text) { this.text = text; }
 		public GUIContent(Texture image) { this.image = image; }
-		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
-		public static GUIContent none { get { return new GUIContent(); } }
 	}
 
-	public enum EventType { MouseDown, MouseUp, MouseMove, MouseDrag, KeyDown, KeyUp, ScrollWheel, Repaint, Layout, DragUpdated, DragPerform, Ignore, Used }
+	public enum EventType { MouseDown, MouseUp, Repaint, Used }
 
 	public class Event
 	{
 		public EventType type = EventType.Repaint;
 		public Vector2 mousePosition;
-		public KeyCode keyCode;
-		public int clickCount;
 		public static Event current { get; internal set; }
 		public void Use() { type = EventType.Used; }
 	}
@@ -219,46 +173,26 @@ namespace UnityEngine
 		static GUISkin defaultSkin = new GUISkin { name = "default" };
 		static GUISkin currentSkin;
 		public static GUISkin skin { get { return currentSkin ?? defaultSkin; } set { currentSkin = value; } }
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
-		public static bool enabled = true, changed;
-		public static int depth;
-		public static Matrix4x4 matrix = Matrix4x4.identity;
 		static bool tapSpent;
 
 		internal static void Reset() { currentSkin = null; defaultSkin = new GUISkin { name = "default" }; GUILayout.y = 0; }
 		internal static void BeginFrame()
 		{
-			tapSpent = false; GUILayout.y = 0; currentSkin = null; color = Color.white; enabled = true;
+			tapSpent = false; GUILayout.y = 0; currentSkin = null;
 			Event.current = Input.guiEvent ?? new Event { type = EventType.Repaint };
 		}
 
-		static Rect Place(Rect r) { return matrix.Apply(r); }
-		static void Record(string kind, string name, string text, Rect r) { Engine.drawing.Add(new Engine.Drawn { kind = kind, name = name, text = text, rect = Place(r) }); }
+		static void Record(string kind, string name, string text, Rect r) { Engine.drawing.Add(new Engine.Drawn { kind = kind, name = name, text = text, rect = r }); }
 
 		public static void DrawTexture(Rect position, Texture image) { if (image != null) Record("texture", image.name, null, position); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float aspect) { DrawTexture(position, image); }
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { DrawTexture(position, image); }
 
 		public static void Label(Rect position, string text) { Label(position, text, skin.label); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("label", style != null && style.normal.background != null ? style.normal.background.name : null, text, position); }
-		public static void Label(Rect position, Texture image) { DrawTexture(position, image); }
-		public static void Label(Rect position, Texture image, GUIStyle style) { DrawTexture(position, image); }
-		public static void Label(Rect position, GUIContent content) { Label(position, content, skin.label); }
-		public static void Label(Rect position, GUIContent content, GUIStyle style)
-		{
-			if (content.image != null) DrawTexture(position, content.image);
-			if (!string.IsNullOrEmpty(content.text)) Label(position, content.text, style);
-		}
-		public static void Box(Rect position, string text) { Record("box", null, text, position); }
-		public static void Box(Rect position, Texture image) { DrawTexture(position, image); }
 
 		public static bool Button(Rect position, string text) { return Button(position, new GUIContent(text), skin.button); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, new GUIContent(text), style); }
-		public static bool Button(Rect position, Texture image) { return Button(position, new GUIContent(image), skin.button); }
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, new GUIContent(image), style); }
-		public static bool Button(Rect position, GUIContent content) { return Button(position, content, skin.button); }
 		public static bool Button(Rect position, GUIContent content, GUIStyle style)
 		{
 			// a button is named after its picture, else its style's background (or pressed background)
@@ -267,45 +201,25 @@ namespace UnityEngine
 				: style.normal.background != null ? style.normal.background.name
 				: style.active.background != null ? style.active.background.name : null;
 			Record("button", name, content.text, position);
-			return Clicked(Place(position));
+			return Clicked(position);
 		}
-		public static bool RepeatButton(Rect position, string text, GUIStyle style) { return Button(position, text, style); }
 
 		internal static bool Clicked(Rect screenRect)
 		{
-			if (!enabled || tapSpent || Input.tap == null || !screenRect.Contains(Input.tap.Value)) return false;
+			if (tapSpent || Input.tap == null || !screenRect.Contains(Input.tap.Value)) return false;
 			tapSpent = true;
-			changed = true;
 			Event.current.Use();
 			return true;
 		}
 
-		public static string TextField(Rect position, string text) { return TextField(position, text, skin.textField); }
-		public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text, skin.textField); }
 		public static string TextField(Rect position, string text, GUIStyle style) { return TextField(position, text, -1, style); }
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
 		{
 			// what the player typed goes into the first text field drawn after it
-			if (Input.typedText != null) { text = Input.typedText; Input.typedText = null; changed = true; }
+			if (Input.typedText != null) { text = Input.typedText; Input.typedText = null; }
 			if (maxLength > 0 && text != null && text.Length > maxLength) text = text.Substring(0, maxLength);
 			Record("textfield", style != null && style.normal.background != null ? style.normal.background.name : null, text, position);
 			return text;
-		}
-		public static bool Toggle(Rect position, bool value, string text)
-		{
-			Record("toggle", null, text, position);
-			return Clicked(Place(position)) ? !value : value;
-		}
-	}
-
-	public struct Matrix4x4
-	{
-		public Vector3 scale, offset;
-		public static Matrix4x4 identity { get { return new Matrix4x4 { scale = Vector3.one }; } }
-		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return new Matrix4x4 { offset = pos, scale = s }; }
-		internal Rect Apply(Rect r)
-		{
-			return new Rect(r.x * scale.x + offset.x, r.y * scale.y + offset.y, r.width * scale.x, r.height * scale.y);
 		}
 	}
 
@@ -327,20 +241,13 @@ namespace UnityEngine
 			return r;
 		}
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(Next(new GUIContent(text), GUI.skin.label), text); }
-		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(Next(new GUIContent(text), style), text, style); }
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(Next(new GUIContent(text), GUI.skin.button), text); }
-		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Button(Next(new GUIContent(text), style), text, style); }
 		public static void BeginHorizontal(params GUILayoutOption[] options) { horizontal++; x = 0; rowHeight = 0; }
 		public static void EndHorizontal()
 		{
 			horizontal = Math.Max(0, horizontal - 1);
 			if (horizontal == 0) { y += rowHeight + 4; x = 0; rowHeight = 0; }
 		}
-		public static void BeginVertical(params GUILayoutOption[] options) { }
-		public static void EndVertical() { }
-		public static void Space(float pixels) { if (horizontal > 0) x += pixels; else y += pixels; }
-		public static GUILayoutOption Width(float w) { return new GUILayoutOption(); }
-		public static GUILayoutOption Height(float h) { return new GUILayoutOption(); }
 	}
 	public class GUILayoutOption { }
 }
