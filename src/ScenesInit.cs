@@ -50,11 +50,7 @@ public class ScenesInit
 		playMusic = new GameObject("PlayMusic");
 		playMusic.AddComponent<AudioSource>();
 		playMusic.AddComponent<AudioListener>();
-		PlayMusicManager music = playMusic.AddComponent<PlayMusicManager>();
-		music.homepage = Clip("homepage");
-		music.selectmoto = Clip("selectmoto");
-		music.startmoto = Clip("startmoto");
-		music.selectroad = Clip("selectroad");
+		PlayMusicManager music = FillArt(playMusic.AddComponent<PlayMusicManager>());
 		music.audioClips = new AudioClip[] { Clip("engine0"), Clip("engine1"), Clip("engine2"), Clip("engine3") };
 		if (mode == 0)
 		{
@@ -95,7 +91,7 @@ public class ScenesInit
 		FillArt(daodan);
 		Body(missile, new Vector3(0.4f, 0.4f, 1.5f), true).isKinematic = true;
 		missile.AddComponent<MeshRenderer>();
-		GameObject boss = BossPrefab(explosion);
+		GameObject boss = BossPrefab();
 
 		GameObject[] bikes = new GameObject[5];
 		for (int i = 0; i < bikes.Length; i++)
@@ -229,7 +225,7 @@ public class ScenesInit
 	/// <summary>
 	/// The boss tank: its tread and turret, and the cannon it fires.
 	/// </summary>
-	static GameObject BossPrefab(GameObject explosion)
+	static GameObject BossPrefab()
 	{
 		GameObject cannon = Prefab("Fireball");
 		cannon.tag = "fireball";

@@ -37,16 +37,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class ContactPoint { public Vector3 point, normal; }
-
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Vector3 relativeVelocity { get; internal set; }
-		public ContactPoint[] contacts { get; internal set; }
 	}
 
 	public static class Physics
@@ -82,16 +76,7 @@ namespace UnityEngine
 					if (a.isTrigger || b.isTrigger)
 						events.Add(() => { Tell(a, "OnTriggerEnter", b); Tell(b, "OnTriggerEnter", a); });
 					else
-					{
-						var va = bodies[i] != null ? bodies[i].velocity : Vector3.zero;
-						var vb = bodies[j] != null ? bodies[j].velocity : Vector3.zero;
-						var point = new ContactPoint { point = (boxes[i].center + boxes[j].center) * 0.5f };
-						events.Add(() =>
-						{
-							Tell(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = va - vb, contacts = new[] { point } });
-							Tell(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = vb - va, contacts = new[] { point } });
-						});
-					}
+						events.Add(() => { Tell(a, "OnCollisionEnter", new Collision { collider = b }); Tell(b, "OnCollisionEnter", new Collision { collider = a }); });
 				}
 			touching = now;
 			foreach (var e in events) e();

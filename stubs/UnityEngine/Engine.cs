@@ -32,7 +32,6 @@ namespace UnityEngine
 		/// <summary>What the last frame's OnGUI calls drew, and the active GUITextures, in order.</summary>
 		public static List<Drawn> screen = new List<Drawn>();
 		internal static List<Drawn> drawing = new List<Drawn>();
-		public static bool echo;
 
 		public class Drawn
 		{
@@ -51,7 +50,6 @@ namespace UnityEngine
 		public static void Print(string line)
 		{
 			lock (printed) printed.Add(line);
-			if (echo) Console.WriteLine(line);
 		}
 		public static List<string> Drain()
 		{

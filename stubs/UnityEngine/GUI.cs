@@ -13,7 +13,7 @@ namespace UnityEngine
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
 	}
-	public enum TextureFormat { Alpha8 = 1, ARGB4444, RGB24, RGBA32, ARGB32, RGB565 = 7, RGBA = 4 }
+	public enum TextureFormat { RGBA32 = 4 }
 
 	public class Texture2D : Texture
 	{
@@ -112,8 +112,7 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public string name = string.Empty;
-		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState(), hover = new GUIStyleState(),
-			focused = new GUIStyleState(), onNormal = new GUIStyleState(), onActive = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState();
 		public Font font;
 		public int fontSize;
 		public FontStyle fontStyle;
