@@ -13,9 +13,14 @@ public class RoadBlock : MonoBehaviour {
 		if(!isEnabled){
 			return;
 		}
-		// Like a traffic car, it leaves play once the player is more than 30 units past it.
+		// Like a traffic car, it leaves play once the player is more than 30 units past it, and
+		// on a crash, when it is removed a second later.
 		if(Car.currentPostion.z - gameObject.transform.position.z >30){
 			DestroyRoadBlock();
+		}
+		else if(Car.isCrash){
+			DestroyRoadBlock();
+			Destroy(transform.gameObject,1);
 		}
 	}
 

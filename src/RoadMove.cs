@@ -17,6 +17,7 @@ public class RoadMove : MonoBehaviour {
         if (col.gameObject.collider.tag == "Player")
         {
             GameObject.Find("RoadInit").SendMessage("RoadHandlerDisable", index);
+            GameObject.Find("RoadInit").SendMessage("RoadRenderHandler", index);
         }
     }
 }

@@ -200,7 +200,8 @@ public class ScenesInit
 	{
 		GameObject block = Prefab("RoadBlock" + size);
 		block.tag = "roadblock";
-		block.AddComponent<BoxCollider>().size = new Vector3(1.2f * size, 1.2f, 1f);
+		// within its lane, as a traffic car's body
+		block.AddComponent<BoxCollider>().size = new Vector3(0.6f * size, 1.2f, 1f);
 		block.AddComponent<MeshRenderer>();
 		block.AddComponent<RoadBlock>().size = size;
 		GameObject nearMiss = Child(block, "NearMiss", Vector3.zero);
@@ -245,7 +246,8 @@ public class ScenesInit
 
 	/// <summary>
 	/// A road of five pieces, each with a trigger at its start that tells RoadHandler the piece
-	/// before it is passed (the first piece tells of the last), and the holes in the fourth piece.
+	/// before it is passed (the first piece tells of the last) and this one reached, and the holes
+	/// in the fourth piece.
 	/// </summary>
 	static GameObject Road(string name, string[] pieces, int length)
 	{

@@ -137,6 +137,27 @@ public class Play : IDisposable
 	}
 
 	/// <summary>
+	/// Rides with the bike's body off until a roadblock is out, then holds back the traffic, leaves
+	/// every car and other roadblock behind and places it in the given lane the given distance ahead.
+	/// </summary>
+	public RoadBlock BlockAhead(int lane, float distance)
+	{
+		Collider body = CameraScript.moto.transform.Find("Collider1").collider;
+		body.enabled = false;
+		Input.SetAxis("Vertical", 1);
+		ItemsAndMessages.lastBossFinishTime = Time.time - 2.5f;
+		Until(() => Car.roadblocks != null && Car.roadblocks.Any(r => r != null && r.GetComponent<RoadBlock>().isEnabled), 20);
+		ItemsAndMessages.lastBossFinishTime = 1e9f;
+		RoadBlock block = Car.roadblocks.Where(r => r != null).Select(r => r.GetComponent<RoadBlock>()).First(r => r.isEnabled);
+		foreach (GameObject other in Car.cars.Concat(Car.roadblocks).Where(o => o != null && o != block.gameObject))
+			other.transform.position += new Vector3(0, 0, -1000);
+		block.roadway = lane;
+		block.transform.position = new Vector3(2 * lane - 4, block.transform.position.y, Car.currentPostion.z + distance);
+		body.enabled = true;
+		return block;
+	}
+
+	/// <summary>
 	/// The daily gift was claimed today, so a start keeps the gift items.
 	/// </summary>
 	public void GiftClaimedToday()

@@ -40,6 +40,8 @@ public class RaceTests
 			bike.transform.position = new Vector3(0, bike.transform.position.y, 700);
 			play.Run(0.2f);
 			Assert.Equal(704 * 5, first.position.z);
+			Assert.True(first.parent.Find("B_xueshanRoad/Surface").renderer.enabled);
+			Assert.False(first.Find("Surface").renderer.enabled);
 		}
 	}
 
@@ -87,6 +89,20 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void ARoadblockInTheNextLaneLeavesTheMiddleLaneFree()
+	{
+		using (Play play = new Play())
+		{
+			play.Race();
+			Random.seed = 1;
+			RoadBlock block = play.BlockAhead(1, 25);
+			Assert.Equal(3, block.size);
+			play.Until(() => Car.currentPostion.z > block.transform.position.z + 5, 5);
+			Assert.False(Car.isCrash);
+		}
+	}
+
+	[Fact]
 	public void HittingACarCrashesTheBikeShakesTheCameraAndOffersSaveMe()
 	{
 		using (Play play = new Play())
@@ -114,7 +130,7 @@ public class RaceTests
 			new DataHandler().saveGemAmount(2);
 			play.Start();
 			GameObject bike = play.Race();
-			play.CarAhead(2, 25);
+			float blockZ = play.BlockAhead(2, 25).transform.position.z;
 			play.Until(() => CameraScript.isSaveMe, 12);
 			float crashZ = bike.transform.position.z;
 			Assert.NotNull(Label("x1"));
@@ -124,6 +140,8 @@ public class RaceTests
 			Assert.False(Car.isCrash);
 			Assert.NotSame(bike, CameraScript.moto);
 			Assert.True(System.Math.Abs(CameraScript.moto.transform.position.z - crashZ) < 20);
+			play.Until(() => Car.currentPostion.z > blockZ + 5, 5);
+			Assert.False(Car.isCrash);
 
 			play.CarAhead(2, 25);
 			play.Until(() => CameraScript.isSaveMe, 12);
