@@ -95,6 +95,7 @@ static class Program
 				Engine.Frame();
 				break;
 			case "send":
+				if (new[] { "PurchaseSuccess", "PurchaseFailed", "PurchaseCancel" }.Contains(w[2])) { Console.WriteLine("? the store answers purchases"); return true; }
 				var target = GameObject.Find(w[1]);
 				if (target == null) { Console.WriteLine("? no object " + w[1]); return true; }
 				if (w.Length > 3) target.SendMessage(w[2], string.Join(" ", w.Skip(3)));

@@ -36,7 +36,7 @@ public class PartsTests
 			play.Tap("menuBtn_art");
 			play.Run(0.1f);
 			Assert.Null(GameObject.Find("Pause"));
-			Assert.True(play.Shows("homepage_btn_play"));
+			play.Until(() => play.Shows("homepage_btn_play"), 2);
 		}
 	}
 

@@ -14,6 +14,8 @@ public class StartTests
 			play.Start(0);
 			Engine.Frame();
 			Assert.True(play.Shows("mainBg") && play.Shows("textures0"));
+			play.Until(() => play.Shows("textures2"), 0.5f);
+			Assert.Equal(0, Engine.loadedLevel);
 			play.Until(() => play.Shows("homepage_btn_play"), 2);
 			Assert.Equal(1, Engine.loadedLevel);
 			Assert.True(play.Shows("homepage_logo") && play.Shows("homepage_btn_road"));

@@ -20,6 +20,7 @@ namespace UnityEngine
 		static readonly List<Action> posted = new List<Action>();
 		static int building;
 		static int pendingLevel = -1;
+		static float pendingAt;
 		static AsyncOperation pendingOperation;
 
 		/// <summary>The levels of the build, in order; Application.LoadLevel(i) builds levels[i].</summary>
@@ -87,10 +88,11 @@ namespace UnityEngine
 		/// <summary>Runs an action at the start of the next frame, as a message from outside the game arrives.</summary>
 		public static void Post(Action action) { lock (posted) posted.Add(action); }
 
-		public static void LoadLevel(int index) { pendingLevel = index; }
+		public static void LoadLevel(int index) { pendingLevel = index; pendingAt = Time.realtimeSinceStartup; }
+		/// <summary>As in Unity, the level loads beside the current one: it is built half a second later, whatever the time scale.</summary>
 		public static AsyncOperation LoadLevelAsync(int index)
 		{
-			pendingLevel = index;
+			pendingLevel = index; pendingAt = Time.realtimeSinceStartup + 0.5f;
 			return pendingOperation = new AsyncOperation();
 		}
 
@@ -135,7 +137,7 @@ namespace UnityEngine
 			foreach (var p in pendingDestroy.ToList())
 				if (p.Value <= Time.time) { pendingDestroy.Remove(p); DestroyNow(p.Key); }
 			objects.RemoveAll(g => g.destroyed);
-			if (pendingLevel >= 0)
+			if (pendingLevel >= 0 && Time.realtimeSinceStartup >= pendingAt)
 			{
 				int level = pendingLevel; var op = pendingOperation;
 				pendingLevel = -1; pendingOperation = null;
