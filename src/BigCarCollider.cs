@@ -73,13 +73,13 @@ public class BigCarCollider : MonoBehaviour
 		{     
 				//The game is over or pause
 				if (Car.isCrash || CameraScript.isPause) {
-						Destroy (addTexture);
-						Destroy (levelTexture);
-						Destroy (zeroNomalTexture);
-						Destroy (threeNomalTexture);
-						Destroy (fiveNomalTexture);
-						Destroy (addBlueNomalTexture);
-						Destroy (addGreenNomalTexture);
+						if (addTexture != null) Destroy (addTexture.gameObject);
+						if (levelTexture != null) Destroy (levelTexture.gameObject);
+						if (zeroNomalTexture != null) Destroy (zeroNomalTexture.gameObject);
+						if (threeNomalTexture != null) Destroy (threeNomalTexture.gameObject);
+						if (fiveNomalTexture != null) Destroy (fiveNomalTexture.gameObject);
+						if (addBlueNomalTexture != null) Destroy (addBlueNomalTexture.gameObject);
+						if (addGreenNomalTexture != null) Destroy (addGreenNomalTexture.gameObject);
 				} else {   
 						//get isPerfectBig	
 						if (isPerfectBig) {
@@ -137,6 +137,14 @@ public class BigCarCollider : MonoBehaviour
 		/// </summary>
 		private void DisplayMessage (bool isPerfect)
 		{  
+				// A new pass takes the place of the numbers still shown: the fields keep only the
+				// newest clones, so the earlier ones would stay on screen.
+				if (levelTexture != null) Destroy (levelTexture.gameObject);
+				if (zeroNomalTexture != null) Destroy (zeroNomalTexture.gameObject);
+				if (threeNomalTexture != null) Destroy (threeNomalTexture.gameObject);
+				if (fiveNomalTexture != null) Destroy (fiveNomalTexture.gameObject);
+				if (addBlueNomalTexture != null) Destroy (addBlueNomalTexture.gameObject);
+				if (addGreenNomalTexture != null) Destroy (addGreenNomalTexture.gameObject);
 				//需要获得赚来的分数
 				float ox = GetGuiDisplayVector ().x;
 				
@@ -183,7 +191,7 @@ public class BigCarCollider : MonoBehaviour
 					
 					
 						addVector3.Set (ox, oy - 0.05f, z);
-						addGreenNomalTexture = Instantiate (addGui_blue, addVector3, transform.rotation) as GUITexture;
+						addGreenNomalTexture = Instantiate (addGui_green, addVector3, transform.rotation) as GUITexture;
 						// This read is overwritten on the next line, so the label fades from plain
 						// green with full alpha.
 						green_color = addGreenNomalTexture.color;
@@ -209,7 +217,7 @@ public class BigCarCollider : MonoBehaviour
 					
 					
 						addVector3.Set (ox, oy - 0.05f, z);
-						addGreenNomalTexture = Instantiate (addGui_blue, addVector3, transform.rotation) as GUITexture;
+						addGreenNomalTexture = Instantiate (addGui_green, addVector3, transform.rotation) as GUITexture;
 						green_color = addGreenNomalTexture.color;
 						green_color = Color.green;
 
@@ -232,7 +240,7 @@ public class BigCarCollider : MonoBehaviour
 						levelTexture.transform.position = levelVector3;
 
 						addVector3.Set (ox, oy - 0.05f, z);
-						addGreenNomalTexture = Instantiate (addGui_blue, addVector3, transform.rotation) as GUITexture;
+						addGreenNomalTexture = Instantiate (addGui_green, addVector3, transform.rotation) as GUITexture;
 						green_color = addGreenNomalTexture.color;
 						green_color = Color.green;
 
@@ -256,7 +264,7 @@ public class BigCarCollider : MonoBehaviour
 
 
 						addVector3.Set (ox, oy - 0.05f, z);
-						addGreenNomalTexture = Instantiate (addGui_blue, addVector3, transform.rotation) as GUITexture;
+						addGreenNomalTexture = Instantiate (addGui_green, addVector3, transform.rotation) as GUITexture;
 						green_color = addGreenNomalTexture.color;
 						green_color = Color.green;	
 	

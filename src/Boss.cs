@@ -240,7 +240,7 @@ public class Boss : MonoBehaviour {
                 case 1:
                     cannonPos = new Vector3(0.0f, 1.94f, this.transform.position.z - 5);
                     cannons.transform.position = cannonPos;
-                    cannons.rigidbody.velocity = new Vector3(0,0,0.6f);
+                    cannons.rigidbody.velocity = new Vector3(0,0,-0.6f);
                     cannons.rigidbody.useGravity = true;
                     break;
                 case 2:

@@ -1263,8 +1263,6 @@ public class Car : MonoBehaviour
 		{
 			isFirst = false;
 		}
-		// When GetProduceRoadblockCount returns 0 the counter drops to -1; it is then not zero, so
-		// the next calls take the non-first path until it wraps.
 		this.produceRoadBlockCnt--;
 		Transform transform = null;
 		int rBSize = this.GetRBSize();
@@ -1751,9 +1749,7 @@ public class Car : MonoBehaviour
 		}
 		else if (gameLevel == 5)
 		{
-			// Range(1, 3) gives 1 or 2, and integer division by 2 turns that into 0 or 1, so level
-			// 5 can produce a wave with a count of zero.
-			result = UnityEngine.Random.Range(1, 3) / 2;
+			result = UnityEngine.Random.Range(1, 3);
 		}
 		else if (gameLevel == 6)
 		{

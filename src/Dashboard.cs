@@ -721,7 +721,7 @@ public class Dashboard : MonoBehaviour
 		purchaseCloseBtnStyle.normal.background = purchaseCloseBtn;
 		purchaseCloseBtnStyle.active.background = purchaseClosePressBtn;
 		
-		giftCloseBtnRect = new Rect (Screen.width - (Screen.width - giftScreenBg.width * ratioX) * 0.5f - giftCloseBtn.width * ratioX * 0.5f, (Screen.height - giftScreenBg.height * ratioX) * 0.5f - giftCloseBtn.height * ratioY * 0.5f, giftCloseBtn.width * ratioX, giftCloseBtn.height * ratioY);
+		giftCloseBtnRect = new Rect (Screen.width - (Screen.width - giftScreenBg.width * ratioX) * 0.5f - giftCloseBtn.width * ratioX * 0.5f, (Screen.height - giftScreenBg.height * ratioY) * 0.5f - giftCloseBtn.height * ratioY * 0.5f, giftCloseBtn.width * ratioX, giftCloseBtn.height * ratioY);
 	}
 	
 	private void Start() {
@@ -1303,7 +1303,7 @@ public class Dashboard : MonoBehaviour
 	
 	private void gearUp(Rect rect, Texture2D texture) {
 		
-		if (gearLevelWidth == 100 * GUIConfig.scalingX || gearLevelHeight == 100 * GUIConfig.scalingY) {
+		if (gearLevelWidth >= 100 * GUIConfig.scalingX || gearLevelHeight >= 100 * GUIConfig.scalingY) {
 			isPlay = false;
 		}
 		
@@ -1314,7 +1314,7 @@ public class Dashboard : MonoBehaviour
 			gearleft = gearleft - offectX;
 			geartop = geartop - offectY;
 			rect.Set(gearleft, geartop, gearLevelWidth, gearLevelHeight);
-		} else if (gearLevelWidth <= 100 * GUIConfig.scalingX && gearLevelHeight <= 100 * GUIConfig.scalingY && !isPlay) {
+		} else if (!isPlay) {
 			if (gearLevelWidth < widthMin && gearLevelHeight < heightMin) {
 				rect.Set(gearleft, geartop, gearLevelWidth, gearLevelHeight);
 			} else {

@@ -399,8 +399,8 @@ public class GUIHomepage : MonoBehaviour
         selectRoadRect = new Rect((Screen.width) * 0.7f, (Screen.height) * 0.87f, ((Texture)selectRoadBtn).width * ratioX * tmpScalingX, ((Texture)selectRoadBtn).height * ratioY * tmpScalingX);
         soundRect = new Rect((Screen.width) / 1.25f, (Screen.height) / 60f, ((Texture)soundOffBtn).width * ratioX, ((Texture)soundOffBtn).height * ratioY);
         giftBtnRect = new Rect((Screen.width) / 1.25f, (Screen.height) * 0.32f, ((Texture)giftPressBtn).width * ratioX, ((Texture)giftPressBtn).height * ratioY);
-        giftScreenBgRect = new Rect((Screen.width - ((Texture)giftScreenBg).width * ratioX) * 0.5f, (Screen.height - ((Texture)giftScreenBg).height * ratioX) * 0.5f, ((Texture)giftScreenBg).width * ratioX, ((Texture)giftScreenBg).height * ratioY);
-        giftCloseBtnRect = new Rect(Screen.width - ((Screen.width - ((Texture)giftScreenBg).width * ratioX) * 0.5f) - ((Texture)giftCloseBtn).width * ratioX * 0.5f, (Screen.height - ((Texture)giftScreenBg).height * ratioX) * 0.5f - ((Texture)giftCloseBtn).height * ratioY * 0.5f, ((Texture)giftCloseBtn).width * ratioX, ((Texture)giftCloseBtn).height * ratioY);
+        giftScreenBgRect = new Rect((Screen.width - ((Texture)giftScreenBg).width * ratioX) * 0.5f, (Screen.height - ((Texture)giftScreenBg).height * ratioY) * 0.5f, ((Texture)giftScreenBg).width * ratioX, ((Texture)giftScreenBg).height * ratioY);
+        giftCloseBtnRect = new Rect(Screen.width - ((Screen.width - ((Texture)giftScreenBg).width * ratioX) * 0.5f) - ((Texture)giftCloseBtn).width * ratioX * 0.5f, (Screen.height - ((Texture)giftScreenBg).height * ratioY) * 0.5f - ((Texture)giftCloseBtn).height * ratioY * 0.5f, ((Texture)giftCloseBtn).width * ratioX, ((Texture)giftCloseBtn).height * ratioY);
         gift1Rect = new Rect((Screen.width - ((Texture)giftGemIcon).width * ratioX) * 0.3f, (Screen.height - ((Texture)giftGemIcon).height * ratioY) * 0.54f, ((Texture)giftGemIcon).width * ratioX, ((Texture)giftGemIcon).height * ratioY);
         gift2Rect = new Rect((Screen.width - ((Texture)giftGemIcon).width * ratioX) * 0.65f, (Screen.height - ((Texture)giftGemIcon).height * ratioY) * 0.54f, ((Texture)giftGemIcon).width * ratioX, ((Texture)giftGemIcon).height * ratioY);
         gift1LabelRect = new Rect((Screen.width) * 0.40f, (Screen.height) * 0.52f, 100 * ratioX, 50 * ratioY);
@@ -559,17 +559,17 @@ public class GUIHomepage : MonoBehaviour
                 }
             }
             if (dataHandler.GetValueFromHashTable(ItemKeys.currentMotor.ToString()) != null ||
-                int.Parse(dataHandler.GetValueFromHashTable(ItemKeys.currentMotor.ToString()).ToString()) != 0)
+                Convert.ToInt32(dataHandler.GetValueFromHashTable(ItemKeys.currentMotor.ToString())) != 0)
             {
                 Common.currentMotor = int.Parse(dataHandler.GetValueFromHashTable(ItemKeys.currentMotor.ToString()).ToString());
             }
             if (dataHandler.GetValueFromHashTable(ItemKeys.currentRoad.ToString()) != null ||
-                int.Parse(dataHandler.GetValueFromHashTable(ItemKeys.currentRoad.ToString()).ToString()) != 0)
+                Convert.ToInt32(dataHandler.GetValueFromHashTable(ItemKeys.currentRoad.ToString())) != 0)
             {
                 Common.gameRoad = int.Parse(dataHandler.GetValueFromHashTable(ItemKeys.currentRoad.ToString()).ToString());
             }
             if (dataHandler.GetValueFromHashTable(ItemKeys.playTime.ToString()) != null ||
-                float.Parse(dataHandler.GetValueFromHashTable(ItemKeys.playTime.ToString()).ToString()) != 0)
+                Convert.ToSingle(dataHandler.GetValueFromHashTable(ItemKeys.playTime.ToString())) != 0)
             {
                 Common.playTime = float.Parse(dataHandler.GetValueFromHashTable(ItemKeys.playTime.ToString()).ToString());
             }
@@ -1081,20 +1081,38 @@ public class GUIHomepage : MonoBehaviour
     void DownLoadWebImage(string Url, string Path)
     {
         WebRequest webreq = WebRequest.Create(Url);
-        WebResponse webres = webreq.GetResponse();
-        Stream stream = webres.GetResponseStream();
-        FileStream fs = File.Open(Path, FileMode.Create);
-        byte[] buffer = new byte[1024];
-        int size = 1;
-        while (size > 0)
+        WebResponse webres = null;
+        Stream stream = null;
+        FileStream fs = null;
+        try
         {
-            size = stream.Read(buffer, 0, 1024);
-            fs.Write(buffer, 0, size);
+            webres = webreq.GetResponse();
+            stream = webres.GetResponseStream();
+            fs = File.Open(Path, FileMode.Create);
+            byte[] buffer = new byte[1024];
+            int size = 1;
+            while (size > 0)
+            {
+                size = stream.Read(buffer, 0, 1024);
+                fs.Write(buffer, 0, size);
+            }
         }
-        fs.Close();
-        stream.Close();
-        fs.Dispose();
-        stream.Dispose();
+        catch (Exception ex)
+        {
+            print(ex.ToString());
+            //a part of an image is not kept: the next start downloads it again
+            if (fs != null)
+            {
+                fs.Close();
+                File.Delete(Path);
+            }
+        }
+        finally
+        {
+            if (fs != null) fs.Close();
+            if (stream != null) stream.Close();
+            if (webres != null) webres.Close();
+        }
         webreq = null;
         webres = null;
     }

@@ -64,13 +64,13 @@ public class MediumCarCollider : MonoBehaviour
         // After a crash or during pause, the spawned digits are destroyed and no fading runs.
         if (Car.isCrash || CameraScript.isPause)
         {
-            Destroy(addTexture);
-            Destroy(levelTexture);
-            Destroy(zeroNomalTexture);
-            Destroy(threeNomalTexture);
-            Destroy(fiveNomalTexture);
-            Destroy(addBlueNomalTexture);
-            Destroy(addGreenNomalTexture);
+            if (addTexture != null) Destroy(addTexture.gameObject);
+            if (levelTexture != null) Destroy(levelTexture.gameObject);
+            if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
+            if (threeNomalTexture != null) Destroy(threeNomalTexture.gameObject);
+            if (fiveNomalTexture != null) Destroy(fiveNomalTexture.gameObject);
+            if (addBlueNomalTexture != null) Destroy(addBlueNomalTexture.gameObject);
+            if (addGreenNomalTexture != null) Destroy(addGreenNomalTexture.gameObject);
             return;
         }
 	
@@ -143,6 +143,14 @@ public class MediumCarCollider : MonoBehaviour
     /// </summary>
     private void DisplayMessage( bool isPerfect )
     {
+            // A new pass takes the place of the numbers still shown: the fields keep only the
+            // newest clones, so the earlier ones would stay on screen.
+            if (levelTexture != null) Destroy(levelTexture.gameObject);
+            if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
+            if (threeNomalTexture != null) Destroy(threeNomalTexture.gameObject);
+            if (fiveNomalTexture != null) Destroy(fiveNomalTexture.gameObject);
+            if (addBlueNomalTexture != null) Destroy(addBlueNomalTexture.gameObject);
+            if (addGreenNomalTexture != null) Destroy(addGreenNomalTexture.gameObject);
             float x = GetGuiDisplayVector().x;
             float y = 0.40f;
             float currentScore = datahandler.LoadScoreCount();
@@ -166,7 +174,7 @@ public class MediumCarCollider : MonoBehaviour
             zeroNomalTexture.transform.position = num_zero_xy;
 
             // The second row sits 0.05 lower and shows the gear digit in green, with a plus sign
-            // made from addGui_blue.
+            // made from addGui_green.
             switch (Car.gear)
             {
                 case 2:
@@ -180,7 +188,7 @@ public class MediumCarCollider : MonoBehaviour
                     scroeGui[2].color = Color.green;
                     levelTexture.transform.position = levelVector3;
                     addVector3.Set(x, y - 0.05f, z);
-                    addGreenNomalTexture = Instantiate(addGui_blue, addVector3, transform.rotation) as GUITexture;
+                    addGreenNomalTexture = Instantiate(addGui_green, addVector3, transform.rotation) as GUITexture;
                     green_color = addGreenNomalTexture.color;
                     // The fade colour is green whatever colour the plus-sign copy had.
                     green_color = Color.green;
@@ -196,7 +204,7 @@ public class MediumCarCollider : MonoBehaviour
                     scroeGui[3].color = Color.green;
                     levelTexture.transform.position = levelVector3;
                     addVector3.Set(x, y - 0.05f, z);
-                    addGreenNomalTexture = Instantiate(addGui_blue, addVector3, transform.rotation) as GUITexture;
+                    addGreenNomalTexture = Instantiate(addGui_green, addVector3, transform.rotation) as GUITexture;
                     green_color = addGreenNomalTexture.color;
                     green_color = Color.green;
                     addGreenNomalTexture.transform.position = addVector3;
@@ -212,7 +220,7 @@ public class MediumCarCollider : MonoBehaviour
                     scroeGui[4].color = Color.green;
                     levelTexture.transform.position = levelVector3;
                     addVector3.Set(x, y - 0.05f, z);
-                    addGreenNomalTexture = Instantiate(addGui_blue, addVector3, transform.rotation) as GUITexture;
+                    addGreenNomalTexture = Instantiate(addGui_green, addVector3, transform.rotation) as GUITexture;
                     green_color = addGreenNomalTexture.color;
                     green_color = Color.green;
                     addGreenNomalTexture.transform.position = addVector3;
@@ -228,7 +236,7 @@ public class MediumCarCollider : MonoBehaviour
                     scroeGui[5].color = Color.green;
                     levelTexture.transform.position = levelVector3;
                     addVector3.Set(x, y - 0.05f, z);
-                    addGreenNomalTexture = Instantiate(addGui_blue, addVector3, transform.rotation) as GUITexture;
+                    addGreenNomalTexture = Instantiate(addGui_green, addVector3, transform.rotation) as GUITexture;
                     green_color = addGreenNomalTexture.color ;
                     green_color = Color.green;
                     addGreenNomalTexture.transform.position = addVector3;

@@ -56,13 +56,13 @@ public class SmallCarCollider : MonoBehaviour {
 		// A crash or pause removes every floating number and skips fading for this frame.
 		if(Car.isCrash == true || CameraScript.isPause == true)
 		{
-			Destroy(addTexture);
-			Destroy(levelTexture);
-			Destroy(zeroNomalTexture);
-			Destroy(threeNomalTexture);
-			Destroy(fiveNomalTexture);
-			Destroy(addBlueNomalTexture);
-			Destroy(addGreenNomalTexture);
+			if (addTexture != null) Destroy(addTexture.gameObject);
+			if (levelTexture != null) Destroy(levelTexture.gameObject);
+			if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
+			if (threeNomalTexture != null) Destroy(threeNomalTexture.gameObject);
+			if (fiveNomalTexture != null) Destroy(fiveNomalTexture.gameObject);
+			if (addBlueNomalTexture != null) Destroy(addBlueNomalTexture.gameObject);
+			if (addGreenNomalTexture != null) Destroy(addGreenNomalTexture.gameObject);
 			return;
 		}
 		
@@ -122,6 +122,14 @@ public class SmallCarCollider : MonoBehaviour {
 	
 	void DisplayMessage(bool isPerfect)
 	{
+		// A new pass takes the place of the numbers still shown: the fields keep only the
+		// newest clones, so the earlier ones would stay on screen.
+		if (levelTexture != null) Destroy(levelTexture.gameObject);
+		if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
+		if (threeNomalTexture != null) Destroy(threeNomalTexture.gameObject);
+		if (fiveNomalTexture != null) Destroy(fiveNomalTexture.gameObject);
+		if (addBlueNomalTexture != null) Destroy(addBlueNomalTexture.gameObject);
+		if (addGreenNomalTexture != null) Destroy(addGreenNomalTexture.gameObject);
 		// The numbers sit at the on-screen midpoint between bike and car, in 0 to 1 screen
 		// fractions. Height is fixed at 0.4 instead of using the returned y.
 		float x = GetGuiDisplayVector().x, y = 0.4f;
@@ -160,7 +168,7 @@ public class SmallCarCollider : MonoBehaviour {
 			levelTexture.transform.position = levelVector3;
 			
 			addVector3.Set(x, y - 0.05f, z);
-			addGreenNomalTexture= Instantiate(addGui_blue, addVector3, transform.rotation) as GUITexture;
+			addGreenNomalTexture= Instantiate(addGui_green, addVector3, transform.rotation) as GUITexture;
 			
 			green_color = addGreenNomalTexture.color;
 			green_color = Color.green;
@@ -180,7 +188,7 @@ public class SmallCarCollider : MonoBehaviour {
 			levelTexture.transform.position = levelVector3;
 			
 			addVector3.Set(x, y - 0.05f, z);
-			addGreenNomalTexture= Instantiate(addGui_blue, addVector3, transform.rotation) as GUITexture;
+			addGreenNomalTexture= Instantiate(addGui_green, addVector3, transform.rotation) as GUITexture;
 			
 			green_color = addGreenNomalTexture.color;
 			green_color = Color.green;
@@ -201,7 +209,7 @@ public class SmallCarCollider : MonoBehaviour {
 			levelTexture.transform.position = levelVector3;
 			
 			addVector3.Set(x, y - 0.05f, z);
-			addGreenNomalTexture= Instantiate(addGui_blue, addVector3, transform.rotation) as GUITexture;
+			addGreenNomalTexture= Instantiate(addGui_green, addVector3, transform.rotation) as GUITexture;
 			
 			green_color = addGreenNomalTexture.color;
 			green_color = Color.green;
@@ -219,7 +227,7 @@ public class SmallCarCollider : MonoBehaviour {
 			levelTexture.transform.position = levelVector3;
 			
 			addVector3.Set(x, y - 0.05f, z);
-			addGreenNomalTexture= Instantiate(addGui_blue, addVector3, transform.rotation) as GUITexture;
+			addGreenNomalTexture= Instantiate(addGui_green, addVector3, transform.rotation) as GUITexture;
 			
 			green_color = addGreenNomalTexture.color;
 			green_color = Color.green;

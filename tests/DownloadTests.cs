@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -72,6 +75,42 @@ public class DownloadTests
 				Assert.Equal(2, play.printed.Count(l => l == "OpenURL http://example.org/cards"));
 			}
 			finally { server.Stop(); }
+		}
+	}
+
+	[Fact]
+	public void AnIconThatDoesNotArriveWholeIsNotKept()
+	{
+		using (Play play = new Play())
+		{
+			string folder = Path.Combine(play.dataPath, "www");
+			UpdateServer server = Serve(folder, 8);
+			// the first icon is missing on the server; the second one's answer breaks off, from a
+			// server on loopback that the proxy setting leaves aside
+			((WebProxy)WebRequest.DefaultWebProxy).BypassProxyOnLocal = true;
+			TcpListener broken = new TcpListener(IPAddress.Loopback, 0);
+			broken.Start();
+			new Thread(() =>
+			{
+				using (TcpClient client = broken.AcceptTcpClient())
+				{
+					NetworkStream stream = client.GetStream();
+					stream.Read(new byte[4096], 0, 4096);
+					byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 5000\r\nConnection: close\r\n\r\n0123456789");
+					stream.Write(answer, 0, answer.Length);
+				}
+			}) { IsBackground = true }.Start();
+			File.WriteAllText(Path.Combine(folder, "update", "recommand.xml"),
+				"<aeconfig><app id=\"1\" name=\"cards\" icon=\"http://updates.example/update/none.png\" icon2=\"http://127.0.0.1:" + ((IPEndPoint)broken.LocalEndpoint).Port + "/cards2.png\" description=\"Cards\" type=\"game\" url=\"http://example.org/cards\" /></aeconfig>");
+			try
+			{
+				play.Start(1, true);
+				play.UntilInRealTime(() => play.printed.Any(l => l.Contains("404")) && play.printed.Any(l => l.Contains("ended prematurely")), 5);
+				Assert.False(File.Exists(Path.Combine(play.dataPath, "cards.png")));
+				Assert.False(File.Exists(Path.Combine(play.dataPath, "cards2.png")));
+				Assert.True(play.Shows("homepage_btn_play"));
+			}
+			finally { server.Stop(); broken.Stop(); }
 		}
 	}
 

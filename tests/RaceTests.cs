@@ -72,6 +72,26 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void AtLevelFiveANewRoadblockWaitsUntilTheLastOneIsNear()
+	{
+		using (Play play = new Play())
+		{
+			GameObject bike = play.Race();
+			bike.transform.Find("Collider1").collider.enabled = false;
+			play.Run(0.1f);
+			CameraScript.gameLevel = 5;
+			// with this seed the level's first roadblock wave draws the lowest count
+			Random.seed = 2;
+			Input.SetAxis("Vertical", 1);
+			System.Func<RoadBlock[]> enabled = () => Car.roadblocks == null ? new RoadBlock[0] : Car.roadblocks.Where(r => r != null).Select(r => r.GetComponent<RoadBlock>()).Where(r => r.isEnabled).ToArray();
+			play.Until(() => enabled().Length > 0, 20);
+			enabled()[0].transform.position += new Vector3(0, 0, 1000);
+			play.Run(6);
+			Assert.Single(enabled());
+		}
+	}
+
+	[Fact]
 	public void PassingCloseByACarScoresAndShowsTheFloatingScore()
 	{
 		using (Play play = new Play())
@@ -85,6 +105,19 @@ public class RaceTests
 			Assert.Contains("sound score once on NearMiss", play.printed);
 			Assert.Contains(Engine.screen, d => d.kind == "guitexture" && d.name.StartsWith("score"));
 			Assert.True(new DataHandler().LoadScoreCount() >= before + 10);
+			Assert.True(Car.gear >= 2 && play.Shows("addGui_green"));
+
+			// a second pass takes the place of the first one's numbers; a pause takes them away
+			System.Func<int> clones = () => Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == "score0(Clone)");
+			Assert.Equal(1, clones());
+			GameObject bike = CameraScript.moto;
+			bike.transform.position = new Vector3(bike.transform.position.x, bike.transform.position.y, car.transform.position.z - 15);
+			play.Run(0.1f);
+			play.Until(() => Car.currentPostion.z > car.transform.position.z, 10);
+			Assert.Equal(1, clones());
+			play.Key(KeyCode.Escape);
+			play.Run(0.1f);
+			Assert.Equal(0, clones());
 		}
 	}
 
