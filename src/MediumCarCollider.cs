@@ -65,12 +65,7 @@ public class MediumCarCollider : MonoBehaviour
         if (Car.isCrash || CameraScript.isPause)
         {
             if (addTexture != null) Destroy(addTexture.gameObject);
-            if (levelTexture != null) Destroy(levelTexture.gameObject);
-            if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
-            if (threeNomalTexture != null) Destroy(threeNomalTexture.gameObject);
-            if (fiveNomalTexture != null) Destroy(fiveNomalTexture.gameObject);
-            if (addBlueNomalTexture != null) Destroy(addBlueNomalTexture.gameObject);
-            if (addGreenNomalTexture != null) Destroy(addGreenNomalTexture.gameObject);
+            DestroyShownNumbers();
             return;
         }
 	
@@ -87,6 +82,27 @@ public class MediumCarCollider : MonoBehaviour
 
 
 
+
+    /// <summary>
+    /// A car can go with its numbers still shown, as one sent flying by nitro does: they go with it.
+    /// </summary>
+    void OnDestroy()
+    {
+        DestroyShownNumbers();
+    }
+
+    /// <summary>
+    /// Destroys the score clones that the fields hold, whole objects and not only their GUITexture.
+    /// </summary>
+    void DestroyShownNumbers()
+    {
+        if (levelTexture != null) Destroy(levelTexture.gameObject);
+        if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
+        if (threeNomalTexture != null) Destroy(threeNomalTexture.gameObject);
+        if (fiveNomalTexture != null) Destroy(fiveNomalTexture.gameObject);
+        if (addBlueNomalTexture != null) Destroy(addBlueNomalTexture.gameObject);
+        if (addGreenNomalTexture != null) Destroy(addGreenNomalTexture.gameObject);
+    }
 
     void OnTriggerEnter(Collider col)
     {
@@ -143,14 +159,8 @@ public class MediumCarCollider : MonoBehaviour
     /// </summary>
     private void DisplayMessage( bool isPerfect )
     {
-            // A new pass takes the place of the numbers still shown: the fields keep only the
-            // newest clones, so the earlier ones would stay on screen.
-            if (levelTexture != null) Destroy(levelTexture.gameObject);
-            if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
-            if (threeNomalTexture != null) Destroy(threeNomalTexture.gameObject);
-            if (fiveNomalTexture != null) Destroy(fiveNomalTexture.gameObject);
-            if (addBlueNomalTexture != null) Destroy(addBlueNomalTexture.gameObject);
-            if (addGreenNomalTexture != null) Destroy(addGreenNomalTexture.gameObject);
+            // A new pass takes the place of the numbers still shown.
+            DestroyShownNumbers();
             float x = GetGuiDisplayVector().x;
             float y = 0.40f;
             float currentScore = datahandler.LoadScoreCount();

@@ -57,12 +57,7 @@ public class SmallCarCollider : MonoBehaviour {
 		if(Car.isCrash == true || CameraScript.isPause == true)
 		{
 			if (addTexture != null) Destroy(addTexture.gameObject);
-			if (levelTexture != null) Destroy(levelTexture.gameObject);
-			if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
-			if (threeNomalTexture != null) Destroy(threeNomalTexture.gameObject);
-			if (fiveNomalTexture != null) Destroy(fiveNomalTexture.gameObject);
-			if (addBlueNomalTexture != null) Destroy(addBlueNomalTexture.gameObject);
-			if (addGreenNomalTexture != null) Destroy(addGreenNomalTexture.gameObject);
+			DestroyShownNumbers ();
 			return;
 		}
 		
@@ -75,6 +70,27 @@ public class SmallCarCollider : MonoBehaviour {
 		{
 			fadeout(threeNomalTexture, zeroNomalTexture, levelTexture, null, false, true);
 		}
+	}
+
+	/// <summary>
+	/// A car can go with its numbers still shown, as one sent flying by nitro does: they go with it.
+	/// </summary>
+	void OnDestroy ()
+	{
+		DestroyShownNumbers ();
+	}
+
+	/// <summary>
+	/// Destroys the score clones that the fields hold, whole objects and not only their GUITexture.
+	/// </summary>
+	void DestroyShownNumbers ()
+	{
+		if (levelTexture != null) Destroy(levelTexture.gameObject);
+		if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
+		if (threeNomalTexture != null) Destroy(threeNomalTexture.gameObject);
+		if (fiveNomalTexture != null) Destroy(fiveNomalTexture.gameObject);
+		if (addBlueNomalTexture != null) Destroy(addBlueNomalTexture.gameObject);
+		if (addGreenNomalTexture != null) Destroy(addGreenNomalTexture.gameObject);
 	}
 
 	void OnTriggerEnter (Collider col)
@@ -122,14 +138,8 @@ public class SmallCarCollider : MonoBehaviour {
 	
 	void DisplayMessage(bool isPerfect)
 	{
-		// A new pass takes the place of the numbers still shown: the fields keep only the
-		// newest clones, so the earlier ones would stay on screen.
-		if (levelTexture != null) Destroy(levelTexture.gameObject);
-		if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
-		if (threeNomalTexture != null) Destroy(threeNomalTexture.gameObject);
-		if (fiveNomalTexture != null) Destroy(fiveNomalTexture.gameObject);
-		if (addBlueNomalTexture != null) Destroy(addBlueNomalTexture.gameObject);
-		if (addGreenNomalTexture != null) Destroy(addGreenNomalTexture.gameObject);
+		// A new pass takes the place of the numbers still shown.
+		DestroyShownNumbers ();
 		// The numbers sit at the on-screen midpoint between bike and car, in 0 to 1 screen
 		// fractions. Height is fixed at 0.4 instead of using the returned y.
 		float x = GetGuiDisplayVector().x, y = 0.4f;

@@ -29,6 +29,9 @@ public class ItemTests
 			play.Until(() => !glow.enabled, 4);
 			Assert.True(Car.currentSpeed < ItemsAndMessages.nitrogenMaxSpeed);
 			Assert.False(Car.isCrash);
+			// the car sent flying took its floating score with it
+			Assert.True(car == null);
+			Assert.DoesNotContain(Object.FindObjectsOfType(typeof(Transform)), t => t.name.StartsWith("score"));
 		}
 	}
 
