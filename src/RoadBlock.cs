@@ -39,12 +39,7 @@ public class RoadBlock : MonoBehaviour {
 		SmallCarCollider s = gameObject.GetComponentInChildren<SmallCarCollider>();
 		if(s != null){
 			s.isPerfectSmall = false;
-			GUITexture[] markers = {s.levelTexture, s.zeroNomalTexture, s.threeNomalTexture, s.fiveNomalTexture, s.addBlueNomalTexture, s.addGreenNomalTexture};
-			foreach (GUITexture marker in markers){
-				if(marker != null){
-					Destroy(marker.gameObject);
-				}
-			}
+			s.DestroyShownNumbers();
 			s.levelTexture = null;
 			s.zeroNomalTexture = null;
 			s.threeNomalTexture = null;

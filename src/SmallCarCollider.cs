@@ -83,7 +83,7 @@ public class SmallCarCollider : MonoBehaviour {
 	/// <summary>
 	/// Destroys the score clones that the fields hold, whole objects and not only their GUITexture.
 	/// </summary>
-	void DestroyShownNumbers ()
+	public void DestroyShownNumbers ()
 	{
 		if (levelTexture != null) Destroy(levelTexture.gameObject);
 		if (zeroNomalTexture != null) Destroy(zeroNomalTexture.gameObject);
