@@ -343,9 +343,9 @@ public class Car : MonoBehaviour
 			{
 				gameObject.GetComponent<CarAI>().enabled = false;
 			}
-			Vector3 vector = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + 2f);
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.explosion, vector, Quaternion.identity) as GameObject;
-			UnityEngine.Object.Destroy(gameObject2, 10f);
+			Vector3 explosionPosition = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + 2f);
+			GameObject explosionClone = UnityEngine.Object.Instantiate(this.explosion, explosionPosition, Quaternion.identity) as GameObject;
+			UnityEngine.Object.Destroy(explosionClone, 10f);
 			gameObject.AddComponent("CarFly");
 		}
 	}
@@ -494,26 +494,22 @@ public class Car : MonoBehaviour
 			// rBsAndCarsDestroyed is set false again in BossOccur.
 			if (!ItemsAndMessages.rBsAndCarsDestroyed)
 			{
-				GameObject[] array = Car.cars;
-				for (int i = 0; i < array.Length; i++)
+				foreach (GameObject car in Car.cars)
 				{
-					GameObject gameObject = array[i];
-					if (gameObject != null)
+					if (car != null)
 					{
-						CarAI carAI = gameObject.GetComponent("CarAI") as CarAI;
+						CarAI carAI = car.GetComponent("CarAI") as CarAI;
 						carAI.CarAIDestroy();
-						UnityEngine.Object.Destroy(gameObject);
+						UnityEngine.Object.Destroy(car);
 					}
 				}
-				GameObject[] array2 = Car.roadblocks;
-				for (int j = 0; j < array2.Length; j++)
+				foreach (GameObject roadblock in Car.roadblocks)
 				{
-					GameObject gameObject2 = array2[j];
-					if (gameObject2 != null)
+					if (roadblock != null)
 					{
-						RoadBlock roadBlock = gameObject2.GetComponent("RoadBlock") as RoadBlock;
+						RoadBlock roadBlock = roadblock.GetComponent("RoadBlock") as RoadBlock;
 						roadBlock.DestroyRoadBlock();
-						UnityEngine.Object.Destroy(gameObject2);
+						UnityEngine.Object.Destroy(roadblock);
 					}
 				}
 				ItemsAndMessages.rBsAndCarsDestroyed = true;
@@ -524,26 +520,26 @@ public class Car : MonoBehaviour
 		{
 			// The score is read, added to and saved every frame, so gear 0 or 1 adds nothing or
 			// little; motor 4 earns twice what motor 1 does.
-			float num = this.datahandler.LoadScoreCount();
+			float scoreCount = this.datahandler.LoadScoreCount();
 			switch (Common.currentMotor)
 			{
 			case 0:
-				num += Time.deltaTime * Car.currentSpeed * (float)Car.gear * 1.5f;
+				scoreCount += Time.deltaTime * Car.currentSpeed * Car.gear * 1.5f;
 				break;
 			case 1:
-				num += Time.deltaTime * Car.currentSpeed * (float)Car.gear * 1.7f;
+				scoreCount += Time.deltaTime * Car.currentSpeed * Car.gear * 1.7f;
 				break;
 			case 2:
-				num += Time.deltaTime * Car.currentSpeed * (float)Car.gear * 2f;
+				scoreCount += Time.deltaTime * Car.currentSpeed * Car.gear * 2f;
 				break;
 			case 3:
-				num += Time.deltaTime * Car.currentSpeed * (float)Car.gear * 2f;
+				scoreCount += Time.deltaTime * Car.currentSpeed * Car.gear * 2f;
 				break;
 			case 4:
-				num += Time.deltaTime * Car.currentSpeed * (float)Car.gear * 3f;
+				scoreCount += Time.deltaTime * Car.currentSpeed * Car.gear * 3f;
 				break;
 			}
-			this.datahandler.SaveScoreCount(num);
+			this.datahandler.SaveScoreCount(scoreCount);
 			if (Time.time - this.milesTime > 1f)
 			{
 				this.milesTime = Time.time;
@@ -651,18 +647,17 @@ public class Car : MonoBehaviour
 			return;
 		}
 		float axis = Input.GetAxis("Vertical");
-		float num = Input.GetAxis("Horizontal");
-		float num2 = 0f;
-		num2 = Input.acceleration.x;
+		float direction = Input.GetAxis("Horizontal");
+		float tilt = Input.acceleration.x;
 		// Tilt is used only when there is no key input, so keys win when both are present.
-		if (num == 0f && num2 != 0f)
+		if (direction == 0f && tilt != 0f)
 		{
-			num = num2;
+			direction = tilt;
 		}
 		this.FireControl();
 		this.ShadowControl();
 		this.SpeedControl(axis);
-		this.DirectionControl(num);
+		this.DirectionControl(direction);
 	}
 
 	public void ShiftMoto()
@@ -674,8 +669,8 @@ public class Car : MonoBehaviour
 			// as on air.
 			if (Car.currentPostion.y < this.originY + 2f)
 			{
-				float num = Car.currentPostion.y + Time.deltaTime * 3f;
-				base.transform.position = new Vector3(Car.currentPostion.x, num, Car.currentPostion.z);
+				float y = Car.currentPostion.y + Time.deltaTime * 3f;
+				base.transform.position = new Vector3(Car.currentPostion.x, y, Car.currentPostion.z);
 			}
 			else
 			{
@@ -740,9 +735,9 @@ public class Car : MonoBehaviour
 		if (ItemsAndMessages.isOnAir)
 		{
 			Car.currentPostion = base.transform.position;
-			float num = UnityEngine.Random.Range(-0.1f, 0.1f);
-			float num2 = UnityEngine.Random.Range(-0.02f, 0.02f);
-			base.transform.position = new Vector3(Car.currentPostion.x + num, Car.currentPostion.y + num2, Car.currentPostion.z);
+			float trembleX = UnityEngine.Random.Range(-0.1f, 0.1f);
+			float trembleY = UnityEngine.Random.Range(-0.02f, 0.02f);
+			base.transform.position = new Vector3(Car.currentPostion.x + trembleX, Car.currentPostion.y + trembleY, Car.currentPostion.z);
 		}
 	}
 
@@ -757,8 +752,7 @@ public class Car : MonoBehaviour
 		}
 		else if (Car.currentPostion.y < this.originY)
 		{
-			float y2 = this.originY;
-			base.transform.position = new Vector3(Car.currentPostion.x, y2, Car.currentPostion.z);
+			base.transform.position = new Vector3(Car.currentPostion.x, this.originY, Car.currentPostion.z);
 		}
 	}
 
@@ -781,16 +775,16 @@ public class Car : MonoBehaviour
 		{
 			// Sideways speed grows with forward speed and is capped at ±3 so steering stays
 			// controllable at top speed.
-			float num = this.rotationSpeed * Car.currentSpeed;
-			if (num > 3f)
+			float sidewaysSpeed = this.rotationSpeed * Car.currentSpeed;
+			if (sidewaysSpeed > 3f)
 			{
-				num = 3f;
+				sidewaysSpeed = 3f;
 			}
-			else if (num < -3f)
+			else if (sidewaysSpeed < -3f)
 			{
-				num = -3f;
+				sidewaysSpeed = -3f;
 			}
-			base.transform.rigidbody.velocity = new Vector3(num, 0f, Car.currentSpeed);
+			base.transform.rigidbody.velocity = new Vector3(sidewaysSpeed, 0f, Car.currentSpeed);
 			base.transform.rotation = Quaternion.Slerp(base.transform.rotation, new Quaternion(this.rotationSpeed / 7f, 1f, 0f, -this.rotationSpeed / 3f), Time.deltaTime * Car.currentSpeed / 4f);
 			if (ItemsAndMessages.isNitro)
 			{
@@ -1101,14 +1095,12 @@ public class Car : MonoBehaviour
 		carAI.turnCompleted = false;
 		carAI.changeMaterialsFinished = false;
 		// Range with int bounds leaves out the top value, so the turn starts 10 to 24 units away.
-		carAI.startToTurnDistance = (float)UnityEngine.Random.Range(10, 25);
+		carAI.startToTurnDistance = UnityEngine.Random.Range(10, 25);
 		transform.rigidbody.velocity = new Vector3(0f, 0f, carAI.speed);
 		transform.renderer.enabled = true;
 		Car.boxColliders = transform.transform.GetComponentsInChildren<BoxCollider>();
-		BoxCollider[] array = Car.boxColliders;
-		for (int i = 0; i < array.Length; i++)
+		foreach (BoxCollider boxCollider in Car.boxColliders)
 		{
-			BoxCollider boxCollider = array[i];
 			boxCollider.enabled = true;
 		}
 		if (carAI.size == 1)
@@ -1279,10 +1271,8 @@ public class Car : MonoBehaviour
 			roadBlock.isEnabled = true;
 			transform.renderer.enabled = true;
 			Car.rbColliders = transform.transform.GetComponentsInChildren<BoxCollider>();
-			BoxCollider[] array = Car.rbColliders;
-			for (int i = 0; i < array.Length; i++)
+			foreach (BoxCollider boxCollider in Car.rbColliders)
 			{
-				BoxCollider boxCollider = array[i];
 				boxCollider.enabled = true;
 			}
 			SmallCarCollider componentInChildren = transform.gameObject.GetComponentInChildren<SmallCarCollider>();
@@ -1299,16 +1289,14 @@ public class Car : MonoBehaviour
 	private Transform GetRoadblock(int rbSize)
 	{
 		Transform transform = null;
-		GameObject[] array = Car.roadblocks;
-		for (int i = 0; i < array.Length; i++)
+		foreach (GameObject roadblock in Car.roadblocks)
 		{
-			GameObject gameObject = array[i];
-			if (gameObject != null)
+			if (roadblock != null)
 			{
-				RoadBlock roadBlock = gameObject.GetComponent("RoadBlock") as RoadBlock;
+				RoadBlock roadBlock = roadblock.GetComponent("RoadBlock") as RoadBlock;
 				if (roadBlock.size == rbSize && !roadBlock.isEnabled)
 				{
-					transform = gameObject.transform;
+					transform = roadblock.transform;
 					transform.rotation = Car.initRoation;
 					break;
 				}
@@ -1319,7 +1307,7 @@ public class Car : MonoBehaviour
 			// Roadblocks step back 30 units instead of 10 and share initZCount with cars, so both
 			// keep moving the parking spot further back.
 			this.initZCount -= 30;
-			Vector3 position = new Vector3(Car.initPosition.x, Car.initPosition.y, Car.initPosition.z + (float)this.initZCount);
+			Vector3 position = new Vector3(Car.initPosition.x, Car.initPosition.y, Car.initPosition.z + this.initZCount);
 			if (rbSize == 1)
 			{
 				transform = (UnityEngine.Object.Instantiate(this.roadBlock0, position, Car.initRoation) as Transform);
@@ -1340,18 +1328,16 @@ public class Car : MonoBehaviour
 	private Transform GetCar(int carSize, int carColor)
 	{
 		Transform transform = null;
-		GameObject[] array = Car.cars;
-		for (int i = 0; i < array.Length; i++)
+		foreach (GameObject car in Car.cars)
 		{
-			GameObject gameObject = array[i];
-			if (gameObject != null)
+			if (car != null)
 			{
-				CarAI carAI = gameObject.GetComponent("CarAI") as CarAI;
+				CarAI carAI = car.GetComponent("CarAI") as CarAI;
 				// A car is reused only when its size matches and it is not enabled; color is
 				// applied afterwards, so one pooled body serves every color.
 				if (carAI.size == carSize && !carAI.isEnable)
 				{
-					transform = gameObject.transform;
+					transform = car.transform;
 					transform.rotation = Car.initRoation;
 					carAI.turnCompleted = false;
 					carAI.changeMaterialsFinished = false;
@@ -1365,7 +1351,7 @@ public class Car : MonoBehaviour
 			// New pool entries are parked 10 units further back each time behind initPosition, so
 			// cars made in one run do not stack at the same point.
 			this.initZCount -= 10;
-			Vector3 position = new Vector3(Car.initPosition.x, Car.initPosition.y, Car.initPosition.z + (float)this.initZCount);
+			Vector3 position = new Vector3(Car.initPosition.x, Car.initPosition.y, Car.initPosition.z + this.initZCount);
 			if (carSize == 1)
 			{
 				transform = (UnityEngine.Object.Instantiate(this.car1, position, Car.initRoation) as Transform);
@@ -1578,25 +1564,25 @@ public class Car : MonoBehaviour
 		else
 		{
 			CarAI carAI = obstaclesOfMaxZ.GetComponent("CarAI") as CarAI;
-			float num = 0f;
+			float z = 0f;
 			// carLength is indexed by size minus one, so size must stay in 1..11; the gap is both
 			// cars' table lengths added, e.g. size 3 behind size 5 gives 7 + 7 = 14.
 			float standardDistance = this.carLength[carAI.size - 1] + this.carLength[current.size - 1];
 			if (carAI.roadway == current.roadway)
 			{
-				num = obstaclesOfMaxZ.transform.position.z + this.GetCarDistanceShift(true, isFirstCar, standardDistance);
+				z = obstaclesOfMaxZ.transform.position.z + this.GetCarDistanceShift(true, isFirstCar, standardDistance);
 			}
 			else
 			{
-				num = obstaclesOfMaxZ.transform.position.z + this.GetCarDistanceShift(false, isFirstCar, standardDistance);
+				z = obstaclesOfMaxZ.transform.position.z + this.GetCarDistanceShift(false, isFirstCar, standardDistance);
 			}
 			// The spawn point is never closer than carDistanceForMoto ahead of the bike, so a car
 			// never appears right in front of the rider.
-			if (num - base.transform.position.z < Car.carDistanceForMoto)
+			if (z - base.transform.position.z < Car.carDistanceForMoto)
 			{
-				num = base.transform.position.z + Car.carDistanceForMoto;
+				z = base.transform.position.z + Car.carDistanceForMoto;
 			}
-			result = new Vector3(this.carStandardPostionX[current.roadway - 1], Car.initCarY, num);
+			result = new Vector3(this.carStandardPostionX[current.roadway - 1], Car.initCarY, z);
 		}
 		return result;
 	}
@@ -1612,21 +1598,20 @@ public class Car : MonoBehaviour
 		else
 		{
 			RoadBlock roadBlock = roadBlockOfMaxZ.GetComponent("RoadBlock") as RoadBlock;
-			float num = 0f;
-			float num2 = Car.rbDistanceForMoto;
+			float z = 0f;
 			if (roadBlock.roadway == current.roadway)
 			{
-				num = roadBlock.transform.position.z + this.GetCarDistanceShift(true, isfirst, num2);
+				z = roadBlock.transform.position.z + this.GetCarDistanceShift(true, isfirst, Car.rbDistanceForMoto);
 			}
 			else
 			{
-				num = roadBlock.transform.position.z + this.GetCarDistanceShift(false, isfirst, num2);
+				z = roadBlock.transform.position.z + this.GetCarDistanceShift(false, isfirst, Car.rbDistanceForMoto);
 			}
-			if (num - base.transform.position.z < Car.rbDistanceForMoto)
+			if (z - base.transform.position.z < Car.rbDistanceForMoto)
 			{
-				num = base.transform.position.z + Car.rbDistanceForMoto;
+				z = base.transform.position.z + Car.rbDistanceForMoto;
 			}
-			result = new Vector3(this.carStandardPostionX[current.roadway - 1], Car.initCarY, num);
+			result = new Vector3(this.carStandardPostionX[current.roadway - 1], Car.initCarY, z);
 		}
 		return result;
 	}
@@ -1636,15 +1621,13 @@ public class Car : MonoBehaviour
 		GameObject result = null;
 		// The search starts at z 0, so objects at z 0 or below, including pooled ones parked
 		// behind the start, are never picked; null means none is ahead of the origin.
-		float num = 0f;
-		GameObject[] array = Car.cars;
-		for (int i = 0; i < array.Length; i++)
+		float maxZ = 0f;
+		foreach (GameObject car in Car.cars)
 		{
-			GameObject gameObject = array[i];
-			if (gameObject != null && num < gameObject.transform.position.z)
+			if (car != null && maxZ < car.transform.position.z)
 			{
-				num = gameObject.transform.position.z;
-				result = gameObject;
+				maxZ = car.transform.position.z;
+				result = car;
 			}
 		}
 		return result;
@@ -1653,15 +1636,13 @@ public class Car : MonoBehaviour
 	private GameObject GetRoadBlockOfMaxZ()
 	{
 		GameObject result = null;
-		float num = 0f;
-		GameObject[] array = Car.roadblocks;
-		for (int i = 0; i < array.Length; i++)
+		float maxZ = 0f;
+		foreach (GameObject roadblock in Car.roadblocks)
 		{
-			GameObject gameObject = array[i];
-			if (gameObject != null && num < gameObject.transform.position.z)
+			if (roadblock != null && maxZ < roadblock.transform.position.z)
 			{
-				num = gameObject.transform.position.z;
-				result = gameObject;
+				maxZ = roadblock.transform.position.z;
+				result = roadblock;
 			}
 		}
 		return result;
@@ -1686,7 +1667,7 @@ public class Car : MonoBehaviour
 	{
 		int result = 0;
 		int gameLevel = CameraScript.gameLevel;
-		int num = gameLevel + 1;
+		int bound = gameLevel + 1;
 		if (gameLevel == 1)
 		{
 			// Int Range leaves out its upper bound, so level 1 always yields 1 and level 2 yields
@@ -1695,25 +1676,25 @@ public class Car : MonoBehaviour
 		}
 		else if (gameLevel == 2)
 		{
-			result = UnityEngine.Random.Range(1, num);
+			result = UnityEngine.Random.Range(1, bound);
 		}
 		else if (gameLevel == 3)
 		{
-			// At levels 3 and 4, num / 2 is 2, so the result is always 1; at 5 and 6 it is 3,
+			// At levels 3 and 4, bound / 2 is 2, so the result is always 1; at 5 and 6 it is 3,
 			// giving 1 or 2.
-			result = UnityEngine.Random.Range(1, num / 2);
+			result = UnityEngine.Random.Range(1, bound / 2);
 		}
 		else if (gameLevel == 4)
 		{
-			result = UnityEngine.Random.Range(1, num / 2);
+			result = UnityEngine.Random.Range(1, bound / 2);
 		}
 		else if (gameLevel == 5)
 		{
-			result = UnityEngine.Random.Range(1, num / 2);
+			result = UnityEngine.Random.Range(1, bound / 2);
 		}
 		else if (gameLevel == 6)
 		{
-			result = UnityEngine.Random.Range(1, num / 2);
+			result = UnityEngine.Random.Range(1, bound / 2);
 		}
 		else if (gameLevel % 2 == 0)
 		{
@@ -1770,8 +1751,7 @@ public class Car : MonoBehaviour
 
 	private int GetRoadway()
 	{
-		int result = UnityEngine.Random.Range(1, 4);
-		return result;
+		return UnityEngine.Random.Range(1, 4);
 	}
 
 	private int GetCarColor()
@@ -1782,47 +1762,47 @@ public class Car : MonoBehaviour
 	private bool GetCarBehavior()
 	{
 		bool result = false;
-		int num = 0;
+		int roll = 0;
 		int gameLevel = CameraScript.gameLevel;
-		int num2 = 5;
-		int num3 = num2 + gameLevel;
+		int turnThreshold = 5;
+		int bound = turnThreshold + gameLevel;
 		if (gameLevel == 1)
 		{
-			num = UnityEngine.Random.Range(1, num3);
+			roll = UnityEngine.Random.Range(1, bound);
 		}
 		else if (gameLevel == 2)
 		{
-			num = UnityEngine.Random.Range(1, num3);
+			roll = UnityEngine.Random.Range(1, bound);
 		}
 		else if (gameLevel == 3)
 		{
-			num = UnityEngine.Random.Range(1, num3);
+			roll = UnityEngine.Random.Range(1, bound);
 		}
 		else if (gameLevel == 4)
 		{
-			num = UnityEngine.Random.Range(1, num3);
+			roll = UnityEngine.Random.Range(1, bound);
 		}
 		else if (gameLevel == 5)
 		{
-			num = UnityEngine.Random.Range(1, num3);
+			roll = UnityEngine.Random.Range(1, bound);
 		}
 		else if (gameLevel == 6)
 		{
-			num = UnityEngine.Random.Range(1, num3);
+			roll = UnityEngine.Random.Range(1, bound);
 		}
 		else if (gameLevel % 2 == 0)
 		{
 			// Even levels from 8 on roll 1..7, so 3 in 7 cars turn; odd levels roll 1..10, so 6 in
 			// 10.
-			num = UnityEngine.Random.Range(1, num2 + 3);
+			roll = UnityEngine.Random.Range(1, turnThreshold + 3);
 		}
 		else
 		{
-			num = UnityEngine.Random.Range(1, 11);
+			roll = UnityEngine.Random.Range(1, 11);
 		}
 		// A car turns when the roll is at least 5. At level 1 the roll is 1..5, so 1 in 5; at
 		// level 6 it is 1..10, so 6 in 10.
-		if (num >= num2)
+		if (roll >= turnThreshold)
 		{
 			result = true;
 		}
@@ -1838,48 +1818,48 @@ public class Car : MonoBehaviour
 	{
 		int result = 1;
 		// Range(1, 12) gives 1..11, the full set of car prefabs and carLength entries.
-		int num = UnityEngine.Random.Range(1, 12);
-		if (num == 1)
+		int roll = UnityEngine.Random.Range(1, 12);
+		if (roll == 1)
 		{
 			result = 1;
 		}
-		else if (num == 2)
+		else if (roll == 2)
 		{
 			result = 2;
 		}
-		else if (num == 3)
+		else if (roll == 3)
 		{
 			result = 3;
 		}
-		else if (num == 4)
+		else if (roll == 4)
 		{
 			result = 4;
 		}
-		else if (num == 5)
+		else if (roll == 5)
 		{
 			result = 5;
 		}
-		else if (num == 6)
+		else if (roll == 6)
 		{
 			result = 6;
 		}
-		else if (num == 7)
+		else if (roll == 7)
 		{
 			result = 7;
 		}
-		else if (num == 8)
+		else if (roll == 8)
 		{
 			result = 8;
 		}
-		else if (num == 9)
+		else if (roll == 9)
 		{
 			result = 9;
 		}
-		else if (num == 10)
+		else if (roll == 10)
 		{
 			result = 10;
 		}
-		else if (num == 11)
+		else if (roll == 11)
 		{
 			result = 11;
 		}
@@ -1888,32 +1868,31 @@ public class Car : MonoBehaviour
 
 	private int GetRBSize()
 	{
-		int result = UnityEngine.Random.Range(1, 4);
-		return result;
+		return UnityEngine.Random.Range(1, 4);
 	}
 
 	private float GetCarDistanceShift(bool isOnSameWay, bool isFirstCar, float standardDistance)
 	{
-		float num = 0f;
+		float shift = 0f;
 		if (isFirstCar)
 		{
 			// The first car of a wave is placed 30 to 48 units past the farthest car when
 			// carDistanceForMoto is 60, whatever the standard distance.
-			num = UnityEngine.Random.Range(Car.carDistanceForMoto * 0.5f, Car.carDistanceForMoto * 0.8f);
+			shift = UnityEngine.Random.Range(Car.carDistanceForMoto * 0.5f, Car.carDistanceForMoto * 0.8f);
 		}
 		else
 		{
 			// Later cars in a wave sit 0.8 to 2 times the standard gap past the farthest car; the
 			// clamp below raises anything shorter, so a 14 gap yields 14 to 28.
-			num = UnityEngine.Random.Range(standardDistance * 0.8f, standardDistance * 2f);
+			shift = UnityEngine.Random.Range(standardDistance * 0.8f, standardDistance * 2f);
 		}
 		// The result is never below standardDistance, so spawned obstacles never overlap the
 		// farthest one along z.
-		if (num < standardDistance)
+		if (shift < standardDistance)
 		{
-			num = standardDistance;
+			shift = standardDistance;
 		}
-		return num;
+		return shift;
 	}
 
 	private int GetDistanceShiftOnSameWay()
@@ -2044,7 +2023,7 @@ public class Car : MonoBehaviour
 		if (score > 5000f && score < 10001f)
 		{
 			int randomNumber = UnityEngine.Random.Range(5001, 10001);
-			if (!ItemsAndMessages.bossOccurence && score > (float)randomNumber)
+			if (!ItemsAndMessages.bossOccurence && score > randomNumber)
 			{
 				ItemsAndMessages.bossOccurence = true;
 				// Each boss pushes the next one back 25 seconds longer.
@@ -2054,7 +2033,7 @@ public class Car : MonoBehaviour
 		else if (score > 10000f && score < 20001f)
 		{
 			int randomNumber2 = UnityEngine.Random.Range(10001, 20001);
-			if (!ItemsAndMessages.bossOccurence && score > (float)randomNumber2)
+			if (!ItemsAndMessages.bossOccurence && score > randomNumber2)
 			{
 				ItemsAndMessages.bossOccurence = true;
 				ItemsAndMessages.bossOccurInterval += 25f;
@@ -2065,8 +2044,8 @@ public class Car : MonoBehaviour
 			// Past 20000 the boss comes when the part of the score beyond the last 10000 exceeds
 			// 4000 to 5000; e.g. 24600 gives 4600.
 			int randomNumber3 = UnityEngine.Random.Range(4000, 5001);
-			int num = (int)(score / 10000f);
-			if (score - (float)(num * 10000) > (float)randomNumber3 && !ItemsAndMessages.bossOccurence)
+			int tenThousands = (int)(score / 10000f);
+			if (score - tenThousands * 10000 > randomNumber3 && !ItemsAndMessages.bossOccurence)
 			{
 				ItemsAndMessages.bossOccurence = true;
 				ItemsAndMessages.bossOccurInterval += 25f;
@@ -2082,9 +2061,8 @@ public class Car : MonoBehaviour
 	{
 		if (ItemsAndMessages.bossOccurence && !ItemsAndMessages.bossGenerated)
 		{
-			float num = 70f;
 			// The boss appears 70 units ahead of the bike in the centre lane.
-			Vector3 position = new Vector3(0f, Car.initCarY, base.transform.position.z + num);
+			Vector3 position = new Vector3(0f, Car.initCarY, base.transform.position.z + 70f);
 			Quaternion rotation = new Quaternion(0f, 180f, 0f, 0f);
 			GameObject gameObject = UnityEngine.Object.Instantiate(this.boss) as GameObject;
 			gameObject.transform.position = position;
