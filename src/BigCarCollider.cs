@@ -381,18 +381,17 @@ public class BigCarCollider : MonoBehaviour
 		private Vector2 GetGuiDisplayVector ()
 		{ 
 				//获得坐标
-				Vector2 vector;
-				vector = new Vector2 ();  
-				Vector3 vector1 = Camera.main.WorldToScreenPoint (base.transform.position);  
-				Vector3 vector2 = Camera.main.WorldToScreenPoint (playerPos);  
-				if (vector2.x > vector1.x) {
+				Vector2 vector = new Vector2 ();  
+				Vector3 carScreenPos = Camera.main.WorldToScreenPoint (base.transform.position);  
+				Vector3 playerScreenPos = Camera.main.WorldToScreenPoint (playerPos);  
+				if (playerScreenPos.x > carScreenPos.x) {
 						// Bike right of the vehicle: bike x minus half the gap. At width 1000,
 						// bike 600 and car 400 give 0.6 - 0.1 = 0.5.
-						vector.x = vector2.x / Screen.width - (vector2.x - vector1.x) / (Screen.width * 2);
-						vector.y = vector1.y / Screen.height;
+						vector.x = playerScreenPos.x / Screen.width - (playerScreenPos.x - carScreenPos.x) / (Screen.width * 2);
+						vector.y = carScreenPos.y / Screen.height;
 				} else {
-						vector.x = (vector2.x / Screen.width) + (vector1.x - vector2.x) / (Screen.width * 2);
-						vector.y = vector1.y / Screen.height;
+						vector.x = (playerScreenPos.x / Screen.width) + (carScreenPos.x - playerScreenPos.x) / (Screen.width * 2);
+						vector.y = carScreenPos.y / Screen.height;
 				}
 				
 				if (vector.x > 0.9f) {  

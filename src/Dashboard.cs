@@ -947,15 +947,15 @@ public class Dashboard : MonoBehaviour
 		
 		if (ItemsAndMessages.bossDefeated) {
 			if (ItemsAndMessages.calcBonus) {
-				int[] temp1 = GiftConfig.GetGiftStyle1();
-				int[] temp2 = GiftConfig.GetGiftStyle2();
+				int[] giftStyle1 = GiftConfig.GetGiftStyle1();
+				int[] giftStyle2 = GiftConfig.GetGiftStyle2();
 				
 				Time.timeScale = 0;
 				
-				switch (temp1 [0]) {
+				switch (giftStyle1 [0]) {
 				case 0:
 					gift1Icon = giftGemIcon;
-					gift1Count = 2 * temp1 [1];
+					gift1Count = 2 * giftStyle1 [1];
 					
 					dataHandler.saveGemAmount(dataHandler.LoadGemAmount() + gift1Count);
 					Common.gemCount += gift1Count;
@@ -963,7 +963,7 @@ public class Dashboard : MonoBehaviour
 				
 				case 1:
 					gift1Icon = giftRocketIcon;
-					gift1Count = 2 * temp1 [1];
+					gift1Count = 2 * giftStyle1 [1];
 					
 					dataHandler.SaveRocketAmount(dataHandler.LoadRocketAmount() + gift1Count);
 					Common.rocketCount += gift1Count;
@@ -971,17 +971,17 @@ public class Dashboard : MonoBehaviour
 				
 				case 2:
 					gift1Icon = giftNitroIcon;
-					gift1Count = 2 * temp1 [1];
+					gift1Count = 2 * giftStyle1 [1];
 					
 					dataHandler.SaveNitroAmount(dataHandler.LoadNitroAmount() + gift1Count);
 					Common.nitroCount += gift1Count;
 					break;
 				}
 				
-				switch (temp2 [0]) {
+				switch (giftStyle2 [0]) {
 				case 0:
 					gift2Icon = giftGemIcon;
-					gift2Count = 2 * temp2 [1];
+					gift2Count = 2 * giftStyle2 [1];
 					
 					dataHandler.saveGemAmount(dataHandler.LoadGemAmount() + gift2Count);
 					Common.gemCount += gift2Count;
@@ -989,7 +989,7 @@ public class Dashboard : MonoBehaviour
 				
 				case 1:
 					gift2Icon = giftRocketIcon;
-					gift2Count = 2 * temp2 [1];
+					gift2Count = 2 * giftStyle2 [1];
 					
 					dataHandler.SaveRocketAmount(dataHandler.LoadRocketAmount() + gift2Count);
 					Common.rocketCount += gift2Count;
@@ -997,7 +997,7 @@ public class Dashboard : MonoBehaviour
 				
 				case 2:
 					gift2Icon = giftNitroIcon;
-					gift2Count = 2 * temp2 [1];
+					gift2Count = 2 * giftStyle2 [1];
 					
 					dataHandler.SaveNitroAmount(dataHandler.LoadNitroAmount() + gift2Count);
 					Common.nitroCount += gift2Count;
@@ -1289,7 +1289,7 @@ public class Dashboard : MonoBehaviour
 				if (!CameraScript.isSaveMe) {
 					CameraScript.isPause = true;
 					Time.timeScale = 0;
-					Screen.sleepTimeout = (int)SleepTimeout.SystemSetting;
+					Screen.sleepTimeout = SleepTimeout.SystemSetting;
 				}
 			}
 		} 

@@ -408,15 +408,15 @@ public class GUIHomepage : MonoBehaviour
         updateBgRect =  new Rect(0, 0, Screen.width, Screen.height);
         updateTitleRect = new Rect(0, Screen.height * 0.2f, Screen.width, 50 * ratioY);
         updateDescRect = new Rect(Screen.width * 0.15f, Screen.height * 0.3f, 100 * ratioX, 50 * ratioY);
-        updateTryRect = new Rect((Screen.width - ((Texture)tryBtn).width * ratioX) * 0.3f, (Screen.height) * 3 / 5 + (((Texture)tryBtn).height * ratioY) * 3 / 4, ((Texture)tryBtn).width * ratioX, ratioY * ((Texture)tryBtn).height);
-        updateCancelRect = new Rect(Screen.width - ((Screen.width - ((Texture)tryBtn).width * ratioX) * 0.3f) - ratioX * ((Texture)cancelBtn).width, (Screen.height) * 3 / 5 + ratioY * ((Texture)cancelBtn).height * 3 / 4, ratioX * ((Texture)cancelBtn).width, ratioY * ((Texture)cancelBtn).height);
+        updateTryRect = new Rect((Screen.width - tryBtn.width * ratioX) * 0.3f, (Screen.height) * 3 / 5 + (tryBtn.height * ratioY) * 3 / 4, ((Texture)tryBtn).width * ratioX, ratioY * ((Texture)tryBtn).height);
+        updateCancelRect = new Rect(Screen.width - ((Screen.width - tryBtn.width * ratioX) * 0.3f) - ratioX * ((Texture)cancelBtn).width, (Screen.height) * 3 / 5 + ratioY * cancelBtn.height * 3 / 4, ratioX * ((Texture)cancelBtn).width, ratioY * ((Texture)cancelBtn).height);
 		
-		int tryWitch = (int)(ratioX * ((Texture)tryBtn).width);
-		int tryHight = (int)(ratioY * ((Texture)tryBtn).height);
-		int exitWitch = (int)(ratioX * ((Texture)exitBtn).width);
-		int exitHight = (int)(ratioY * ((Texture)exitBtn).height);
-		int cancelWitch = (int)(ratioX * ((Texture)cancelBtn).width);
-		int cancelHight = (int)(ratioY * ((Texture)cancelBtn).height);
+		int tryWitch = (int)(ratioX * tryBtn.width);
+		int tryHight = (int)(ratioY * tryBtn.height);
+		int exitWitch = (int)(ratioX * exitBtn.width);
+		int exitHight = (int)(ratioY * exitBtn.height);
+		int cancelWitch = (int)(ratioX * cancelBtn.width);
+		int cancelHight = (int)(ratioY * cancelBtn.height);
 		int imageWitch = (int)(ratioX * 460);
 		int imageHight = (int)(ratioY * 266);
 		

@@ -348,30 +348,30 @@ public class MediumCarCollider : MonoBehaviour
 	/// </summary>
 	Vector2 GetGuiDisplayVector ()
 	{ 
-		Vector2 vector2 = new Vector2 ();
+		Vector2 vector = new Vector2 ();
         Vector3 collider2DScreenPos = Camera.main.WorldToScreenPoint(transform.position);
         Vector3 playerScreenPos = Camera.main.WorldToScreenPoint(playerPos); 
 
 		if (playerScreenPos.x > collider2DScreenPos.x) {
-            vector2.x = (playerScreenPos.x / Screen.width) - ((playerScreenPos.x - collider2DScreenPos.x) / (Screen.width * 2));
-            vector2.y = (collider2DScreenPos.y/Screen.height) ;
+            vector.x = (playerScreenPos.x / Screen.width) - ((playerScreenPos.x - collider2DScreenPos.x) / (Screen.width * 2));
+            vector.y = (collider2DScreenPos.y/Screen.height) ;
 
 		} else {
-            vector2.x = (playerScreenPos.x / Screen.width) + ((collider2DScreenPos.x - playerScreenPos.x) / (Screen.width  * 2));
-            vector2.y = (collider2DScreenPos.y /Screen.height);
+            vector.x = (playerScreenPos.x / Screen.width) + ((collider2DScreenPos.x - playerScreenPos.x) / (Screen.width  * 2));
+            vector.y = (collider2DScreenPos.y /Screen.height);
 
 		}
         // Clamps x to 0.05..0.9 so the second digit, drawn 0.06 further right, stays on screen at
         // up to 0.96.
-        if (vector2.x > 0.9f)
+        if (vector.x > 0.9f)
         {
-            vector2.x = 0.9f;
+            vector.x = 0.9f;
         }
-        else if (vector2.x<0.05f)
+        else if (vector.x<0.05f)
         {
-            vector2.x = 0.05f;
+            vector.x = 0.05f;
         }
-		return vector2;
+		return vector;
 	}
 
 
