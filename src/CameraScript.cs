@@ -1050,7 +1050,7 @@ public class CameraScript : MonoBehaviour
                     string tmpScoreArray = "";
                     // Builds a "name:score," list of all stored entries, sent along with the
                     // current score.
-                    List<UserData> tmpData = ((List<UserData>)dataHandler.GetValueFromHashTable(ItemKeys.userdata.ToString())) as List<UserData>;
+                    List<UserData> tmpData = (List<UserData>)dataHandler.GetValueFromHashTable(ItemKeys.userdata.ToString());
                     if (tmpData.Count > 0)
                     {
                         foreach (var v in tmpData)

@@ -476,10 +476,10 @@ public class Car : MonoBehaviour
 					}
 					else
 					{
-						float z2 = roadBlockOfMaxZ.transform.position.z;
+						float z = roadBlockOfMaxZ.transform.position.z;
 						// A new roadblock wave starts only once the farthest roadblock is within
 						// 12 units, a fifth of carDistanceForMoto.
-						if (z2 - base.transform.position.z < Car.carDistanceForMoto * 0.2f && Time.time - ItemsAndMessages.lastRBGenTime > 5f)
+						if (z - base.transform.position.z < Car.carDistanceForMoto * 0.2f && Time.time - ItemsAndMessages.lastRBGenTime > 5f)
 						{
 							this.ProduceRoadBlocks();
 							ItemsAndMessages.lastRBGenTime = Time.time;
@@ -1079,150 +1079,149 @@ public class Car : MonoBehaviour
 		// The count is taken down before spawning, so a wave of one leaves zero and the next call
 		// starts a new wave.
 		this.produceCarCount--;
-		Transform transform = null;
 		int carSize = this.GetCarSize();
 		int carColor = this.GetCarColor();
-		transform = this.GetCar(carSize, carColor);
-		CarAI carAI = transform.GetComponent("CarAI") as CarAI;
+		Transform car = this.GetCar(carSize, carColor);
+		CarAI carAI = car.GetComponent("CarAI") as CarAI;
 		carAI.speed = this.GetObstacleSpeed();
 		carAI.isTurn = this.GetCarBehavior();
 		carAI.color = carColor;
 		carAI.size = carSize;
 		carAI.roadway = this.GetRoadway();
-		transform.position = this.GetCarPostion(carAI, isFirst);
-		transform.rotation = Car.initRoation;
+		car.position = this.GetCarPostion(carAI, isFirst);
+		car.rotation = Car.initRoation;
 		carAI.isEnable = true;
 		carAI.turnCompleted = false;
 		carAI.changeMaterialsFinished = false;
 		// Range with int bounds leaves out the top value, so the turn starts 10 to 24 units away.
 		carAI.startToTurnDistance = UnityEngine.Random.Range(10, 25);
-		transform.rigidbody.velocity = new Vector3(0f, 0f, carAI.speed);
-		transform.renderer.enabled = true;
-		Car.boxColliders = transform.transform.GetComponentsInChildren<BoxCollider>();
+		car.rigidbody.velocity = new Vector3(0f, 0f, carAI.speed);
+		car.renderer.enabled = true;
+		Car.boxColliders = car.GetComponentsInChildren<BoxCollider>();
 		foreach (BoxCollider boxCollider in Car.boxColliders)
 		{
 			boxCollider.enabled = true;
 		}
 		if (carAI.size == 1)
 		{
-			SmallCarCollider componentInChildren = transform.gameObject.GetComponentInChildren<SmallCarCollider>();
-			componentInChildren.num_three_xy = Vector3.zero;
-			componentInChildren.num_zero_xy = Vector3.zero;
-			componentInChildren.num_five = Vector3.zero;
-			componentInChildren.num_add = Vector3.zero;
-			componentInChildren.levelVector3 = Vector3.zero;
-			componentInChildren.addVector3 = Vector3.zero;
-			componentInChildren.isPerfectSmall = false;
+			SmallCarCollider smallCarCollider = car.gameObject.GetComponentInChildren<SmallCarCollider>();
+			smallCarCollider.num_three_xy = Vector3.zero;
+			smallCarCollider.num_zero_xy = Vector3.zero;
+			smallCarCollider.num_five = Vector3.zero;
+			smallCarCollider.num_add = Vector3.zero;
+			smallCarCollider.levelVector3 = Vector3.zero;
+			smallCarCollider.addVector3 = Vector3.zero;
+			smallCarCollider.isPerfectSmall = false;
 		}
 		else if (carAI.size == 2)
 		{
-			MediumCarCollider componentInChildren2 = transform.gameObject.GetComponentInChildren<MediumCarCollider>();
-			componentInChildren2.num_three_xy = Vector3.zero;
-			componentInChildren2.num_zero_xy = Vector3.zero;
-			componentInChildren2.num_five = Vector3.zero;
-			componentInChildren2.num_add = Vector3.zero;
-			componentInChildren2.levelVector3 = Vector3.zero;
-			componentInChildren2.addVector3 = Vector3.zero;
-			componentInChildren2.isPerfectMedium = false;
+			MediumCarCollider mediumCarCollider = car.gameObject.GetComponentInChildren<MediumCarCollider>();
+			mediumCarCollider.num_three_xy = Vector3.zero;
+			mediumCarCollider.num_zero_xy = Vector3.zero;
+			mediumCarCollider.num_five = Vector3.zero;
+			mediumCarCollider.num_add = Vector3.zero;
+			mediumCarCollider.levelVector3 = Vector3.zero;
+			mediumCarCollider.addVector3 = Vector3.zero;
+			mediumCarCollider.isPerfectMedium = false;
 		}
 		else if (carAI.size == 3)
 		{
-			BigCarCollider componentInChildren3 = transform.gameObject.GetComponentInChildren<BigCarCollider>();
-			componentInChildren3.num_three_xy = Vector3.zero;
-			componentInChildren3.num_zero_xy = Vector3.zero;
-			componentInChildren3.num_five = Vector3.zero;
-			componentInChildren3.num_add = Vector3.zero;
-			componentInChildren3.levelVector3 = Vector3.zero;
-			componentInChildren3.addVector3 = Vector3.zero;
-			componentInChildren3.isPerfectBig = false;
+			BigCarCollider bigCarCollider = car.gameObject.GetComponentInChildren<BigCarCollider>();
+			bigCarCollider.num_three_xy = Vector3.zero;
+			bigCarCollider.num_zero_xy = Vector3.zero;
+			bigCarCollider.num_five = Vector3.zero;
+			bigCarCollider.num_add = Vector3.zero;
+			bigCarCollider.levelVector3 = Vector3.zero;
+			bigCarCollider.addVector3 = Vector3.zero;
+			bigCarCollider.isPerfectBig = false;
 		}
 		else if (carAI.size == 4)
 		{
-			MediumCarCollider componentInChildren4 = transform.gameObject.GetComponentInChildren<MediumCarCollider>();
-			componentInChildren4.num_three_xy = Vector3.zero;
-			componentInChildren4.num_zero_xy = Vector3.zero;
-			componentInChildren4.num_five = Vector3.zero;
-			componentInChildren4.num_add = Vector3.zero;
-			componentInChildren4.levelVector3 = Vector3.zero;
-			componentInChildren4.addVector3 = Vector3.zero;
-			componentInChildren4.isPerfectMedium = false;
+			MediumCarCollider mediumCarCollider = car.gameObject.GetComponentInChildren<MediumCarCollider>();
+			mediumCarCollider.num_three_xy = Vector3.zero;
+			mediumCarCollider.num_zero_xy = Vector3.zero;
+			mediumCarCollider.num_five = Vector3.zero;
+			mediumCarCollider.num_add = Vector3.zero;
+			mediumCarCollider.levelVector3 = Vector3.zero;
+			mediumCarCollider.addVector3 = Vector3.zero;
+			mediumCarCollider.isPerfectMedium = false;
 		}
 		else if (carAI.size == 5)
 		{
-			BigCarCollider componentInChildren5 = transform.gameObject.GetComponentInChildren<BigCarCollider>();
-			componentInChildren5.num_three_xy = Vector3.zero;
-			componentInChildren5.num_zero_xy = Vector3.zero;
-			componentInChildren5.num_five = Vector3.zero;
-			componentInChildren5.num_add = Vector3.zero;
-			componentInChildren5.levelVector3 = Vector3.zero;
-			componentInChildren5.addVector3 = Vector3.zero;
-			componentInChildren5.isPerfectBig = false;
+			BigCarCollider bigCarCollider = car.gameObject.GetComponentInChildren<BigCarCollider>();
+			bigCarCollider.num_three_xy = Vector3.zero;
+			bigCarCollider.num_zero_xy = Vector3.zero;
+			bigCarCollider.num_five = Vector3.zero;
+			bigCarCollider.num_add = Vector3.zero;
+			bigCarCollider.levelVector3 = Vector3.zero;
+			bigCarCollider.addVector3 = Vector3.zero;
+			bigCarCollider.isPerfectBig = false;
 		}
 		else if (carAI.size == 6)
 		{
-			MediumCarCollider componentInChildren6 = transform.gameObject.GetComponentInChildren<MediumCarCollider>();
-			componentInChildren6.num_three_xy = Vector3.zero;
-			componentInChildren6.num_zero_xy = Vector3.zero;
-			componentInChildren6.num_five = Vector3.zero;
-			componentInChildren6.num_add = Vector3.zero;
-			componentInChildren6.levelVector3 = Vector3.zero;
-			componentInChildren6.addVector3 = Vector3.zero;
-			componentInChildren6.isPerfectMedium = false;
+			MediumCarCollider mediumCarCollider = car.gameObject.GetComponentInChildren<MediumCarCollider>();
+			mediumCarCollider.num_three_xy = Vector3.zero;
+			mediumCarCollider.num_zero_xy = Vector3.zero;
+			mediumCarCollider.num_five = Vector3.zero;
+			mediumCarCollider.num_add = Vector3.zero;
+			mediumCarCollider.levelVector3 = Vector3.zero;
+			mediumCarCollider.addVector3 = Vector3.zero;
+			mediumCarCollider.isPerfectMedium = false;
 		}
 		else if (carAI.size == 7)
 		{
-			SmallCarCollider componentInChildren7 = transform.gameObject.GetComponentInChildren<SmallCarCollider>();
-			componentInChildren7.num_three_xy = Vector3.zero;
-			componentInChildren7.num_zero_xy = Vector3.zero;
-			componentInChildren7.num_five = Vector3.zero;
-			componentInChildren7.num_add = Vector3.zero;
-			componentInChildren7.levelVector3 = Vector3.zero;
-			componentInChildren7.addVector3 = Vector3.zero;
-			componentInChildren7.isPerfectSmall = false;
+			SmallCarCollider smallCarCollider = car.gameObject.GetComponentInChildren<SmallCarCollider>();
+			smallCarCollider.num_three_xy = Vector3.zero;
+			smallCarCollider.num_zero_xy = Vector3.zero;
+			smallCarCollider.num_five = Vector3.zero;
+			smallCarCollider.num_add = Vector3.zero;
+			smallCarCollider.levelVector3 = Vector3.zero;
+			smallCarCollider.addVector3 = Vector3.zero;
+			smallCarCollider.isPerfectSmall = false;
 		}
 		else if (carAI.size == 8)
 		{
-			SmallCarCollider componentInChildren8 = transform.gameObject.GetComponentInChildren<SmallCarCollider>();
-			componentInChildren8.num_three_xy = Vector3.zero;
-			componentInChildren8.num_zero_xy = Vector3.zero;
-			componentInChildren8.num_five = Vector3.zero;
-			componentInChildren8.num_add = Vector3.zero;
-			componentInChildren8.levelVector3 = Vector3.zero;
-			componentInChildren8.addVector3 = Vector3.zero;
-			componentInChildren8.isPerfectSmall = false;
+			SmallCarCollider smallCarCollider = car.gameObject.GetComponentInChildren<SmallCarCollider>();
+			smallCarCollider.num_three_xy = Vector3.zero;
+			smallCarCollider.num_zero_xy = Vector3.zero;
+			smallCarCollider.num_five = Vector3.zero;
+			smallCarCollider.num_add = Vector3.zero;
+			smallCarCollider.levelVector3 = Vector3.zero;
+			smallCarCollider.addVector3 = Vector3.zero;
+			smallCarCollider.isPerfectSmall = false;
 		}
 		else if (carAI.size == 9)
 		{
-			SmallCarCollider componentInChildren9 = transform.gameObject.GetComponentInChildren<SmallCarCollider>();
-			componentInChildren9.num_three_xy = Vector3.zero;
-			componentInChildren9.num_zero_xy = Vector3.zero;
-			componentInChildren9.num_five = Vector3.zero;
-			componentInChildren9.num_add = Vector3.zero;
-			componentInChildren9.levelVector3 = Vector3.zero;
-			componentInChildren9.addVector3 = Vector3.zero;
-			componentInChildren9.isPerfectSmall = false;
+			SmallCarCollider smallCarCollider = car.gameObject.GetComponentInChildren<SmallCarCollider>();
+			smallCarCollider.num_three_xy = Vector3.zero;
+			smallCarCollider.num_zero_xy = Vector3.zero;
+			smallCarCollider.num_five = Vector3.zero;
+			smallCarCollider.num_add = Vector3.zero;
+			smallCarCollider.levelVector3 = Vector3.zero;
+			smallCarCollider.addVector3 = Vector3.zero;
+			smallCarCollider.isPerfectSmall = false;
 		}
 		else if (carAI.size == 10)
 		{
-			MediumCarCollider componentInChildren10 = transform.gameObject.GetComponentInChildren<MediumCarCollider>();
-			componentInChildren10.num_three_xy = Vector3.zero;
-			componentInChildren10.num_zero_xy = Vector3.zero;
-			componentInChildren10.num_five = Vector3.zero;
-			componentInChildren10.num_add = Vector3.zero;
-			componentInChildren10.levelVector3 = Vector3.zero;
-			componentInChildren10.addVector3 = Vector3.zero;
-			componentInChildren10.isPerfectMedium = false;
+			MediumCarCollider mediumCarCollider = car.gameObject.GetComponentInChildren<MediumCarCollider>();
+			mediumCarCollider.num_three_xy = Vector3.zero;
+			mediumCarCollider.num_zero_xy = Vector3.zero;
+			mediumCarCollider.num_five = Vector3.zero;
+			mediumCarCollider.num_add = Vector3.zero;
+			mediumCarCollider.levelVector3 = Vector3.zero;
+			mediumCarCollider.addVector3 = Vector3.zero;
+			mediumCarCollider.isPerfectMedium = false;
 		}
 		else if (carAI.size == 11)
 		{
-			BigCarCollider componentInChildren11 = transform.gameObject.GetComponentInChildren<BigCarCollider>();
-			componentInChildren11.num_three_xy = Vector3.zero;
-			componentInChildren11.num_zero_xy = Vector3.zero;
-			componentInChildren11.num_five = Vector3.zero;
-			componentInChildren11.num_add = Vector3.zero;
-			componentInChildren11.levelVector3 = Vector3.zero;
-			componentInChildren11.addVector3 = Vector3.zero;
-			componentInChildren11.isPerfectBig = false;
+			BigCarCollider bigCarCollider = car.gameObject.GetComponentInChildren<BigCarCollider>();
+			bigCarCollider.num_three_xy = Vector3.zero;
+			bigCarCollider.num_zero_xy = Vector3.zero;
+			bigCarCollider.num_five = Vector3.zero;
+			bigCarCollider.num_add = Vector3.zero;
+			bigCarCollider.levelVector3 = Vector3.zero;
+			bigCarCollider.addVector3 = Vector3.zero;
+			bigCarCollider.isPerfectBig = false;
 		}
 		// Cars in the outer lanes may only turn inward: lane 1 gets direction 1 and lane 3 gets 0;
 		// the middle lane picks at random.
@@ -1256,33 +1255,32 @@ public class Car : MonoBehaviour
 			isFirst = false;
 		}
 		this.produceRoadBlockCnt--;
-		Transform transform = null;
 		int rBSize = this.GetRBSize();
-		transform = this.GetRoadblock(rBSize);
-		RoadBlock roadBlock = transform.GetComponent("RoadBlock") as RoadBlock;
+		Transform roadblock = this.GetRoadblock(rBSize);
+		RoadBlock roadBlock = roadblock.GetComponent("RoadBlock") as RoadBlock;
 		// The roadblock gets its lane, position and enabled state only when it has a RoadBlock
 		// component.
 		if (roadBlock != null)
 		{
 			roadBlock.size = rBSize;
 			roadBlock.roadway = this.GetRoadway();
-			transform.position = this.GetRoadblockPostion(roadBlock, isFirst);
-			transform.rotation = Car.initRoation;
+			roadblock.position = this.GetRoadblockPostion(roadBlock, isFirst);
+			roadblock.rotation = Car.initRoation;
 			roadBlock.isEnabled = true;
-			transform.renderer.enabled = true;
-			Car.rbColliders = transform.transform.GetComponentsInChildren<BoxCollider>();
+			roadblock.renderer.enabled = true;
+			Car.rbColliders = roadblock.GetComponentsInChildren<BoxCollider>();
 			foreach (BoxCollider boxCollider in Car.rbColliders)
 			{
 				boxCollider.enabled = true;
 			}
-			SmallCarCollider componentInChildren = transform.gameObject.GetComponentInChildren<SmallCarCollider>();
-			componentInChildren.num_three_xy = Vector3.zero;
-			componentInChildren.num_zero_xy = Vector3.zero;
-			componentInChildren.num_five = Vector3.zero;
-			componentInChildren.num_add = Vector3.zero;
-			componentInChildren.levelVector3 = Vector3.zero;
-			componentInChildren.addVector3 = Vector3.zero;
-			componentInChildren.isPerfectSmall = false;
+			SmallCarCollider smallCarCollider = roadblock.gameObject.GetComponentInChildren<SmallCarCollider>();
+			smallCarCollider.num_three_xy = Vector3.zero;
+			smallCarCollider.num_zero_xy = Vector3.zero;
+			smallCarCollider.num_five = Vector3.zero;
+			smallCarCollider.num_add = Vector3.zero;
+			smallCarCollider.levelVector3 = Vector3.zero;
+			smallCarCollider.addVector3 = Vector3.zero;
+			smallCarCollider.isPerfectSmall = false;
 		}
 	}
 
