@@ -127,10 +127,10 @@ public class Daodan : MonoBehaviour
 			obj.GetComponent<Boss>().enabled = false;
 		}
 		Vector3 position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + 2f);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.explosion, position, Quaternion.identity) as GameObject;
+		GameObject explosionClone = UnityEngine.Object.Instantiate(this.explosion, position, Quaternion.identity) as GameObject;
 		UnityEngine.Object.Destroy(base.gameObject);
 		this.daodanAlive = false;
-		UnityEngine.Object.Destroy(gameObject, 2f);
+		UnityEngine.Object.Destroy(explosionClone, 2f);
 		// CarFly destroys the hit object three seconds later.
 		obj.AddComponent("CarFly");
 	}
@@ -138,9 +138,9 @@ public class Daodan : MonoBehaviour
 	private void BombBoss(GameObject obj)
 	{
 		Vector3 position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + 1f);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.explosion, position, Quaternion.identity) as GameObject;
+		GameObject explosionClone = UnityEngine.Object.Instantiate(this.explosion, position, Quaternion.identity) as GameObject;
 		UnityEngine.Object.Destroy(base.gameObject);
 		this.daodanAlive = false;
-		UnityEngine.Object.Destroy(gameObject, 2f);
+		UnityEngine.Object.Destroy(explosionClone, 2f);
 	}
 }

@@ -953,7 +953,7 @@ public class Dashboard : MonoBehaviour
 				Time.timeScale = 0;
 				
 				switch (giftStyle1 [0]) {
-				case 0:
+				case Common.giftGem:
 					gift1Icon = giftGemIcon;
 					gift1Count = 2 * giftStyle1 [1];
 					
@@ -961,7 +961,7 @@ public class Dashboard : MonoBehaviour
 					Common.gemCount += gift1Count;
 					break;
 				
-				case 1:
+				case Common.giftRocket:
 					gift1Icon = giftRocketIcon;
 					gift1Count = 2 * giftStyle1 [1];
 					
@@ -969,7 +969,7 @@ public class Dashboard : MonoBehaviour
 					Common.rocketCount += gift1Count;
 					break;
 				
-				case 2:
+				case Common.giftNitro:
 					gift1Icon = giftNitroIcon;
 					gift1Count = 2 * giftStyle1 [1];
 					
@@ -979,7 +979,7 @@ public class Dashboard : MonoBehaviour
 				}
 				
 				switch (giftStyle2 [0]) {
-				case 0:
+				case Common.giftGem:
 					gift2Icon = giftGemIcon;
 					gift2Count = 2 * giftStyle2 [1];
 					
@@ -987,7 +987,7 @@ public class Dashboard : MonoBehaviour
 					Common.gemCount += gift2Count;
 					break;
 				
-				case 1:
+				case Common.giftRocket:
 					gift2Icon = giftRocketIcon;
 					gift2Count = 2 * giftStyle2 [1];
 					
@@ -995,7 +995,7 @@ public class Dashboard : MonoBehaviour
 					Common.rocketCount += gift2Count;
 					break;
 				
-				case 2:
+				case Common.giftNitro:
 					gift2Icon = giftNitroIcon;
 					gift2Count = 2 * giftStyle2 [1];
 					

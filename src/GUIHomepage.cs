@@ -843,19 +843,19 @@ public class GUIHomepage : MonoBehaviour
                     int[] style2 = GiftConfig.GetGiftStyle2();
                     switch (style1[0])
                     {
-                        case 0:
+                        case Common.giftGem:
                             gift1Icon = giftGemIcon;
                             gift1Count = style1[1];
                             dataHandler.saveGiftGemAmount(style1[1]);
                             Common.giftGemCount = style1[1];
                             break;
-                        case 1:
+                        case Common.giftRocket:
                             gift1Icon = giftRocketIcon;
                             gift1Count = style1[1];
                             dataHandler.SaveGiftRocketAmount(style1[1]);
                             Common.giftRocketCount = style1[1];
                             break;
-                        case 2:
+                        case Common.giftNitro:
                             gift1Icon = giftNitroIcon;
                             gift1Count = style1[1];
                             dataHandler.SaveGiftNitroAmount(style1[1]);
@@ -864,19 +864,19 @@ public class GUIHomepage : MonoBehaviour
                     }
                     switch (style2[0])
                     {
-                        case 0:
+                        case Common.giftGem:
                             gift2Icon = giftGemIcon;
                             gift2Count = style2[1];
                             dataHandler.saveGiftGemAmount(style2[1]);
                             Common.giftGemCount = style2[1];
                             break;
-                        case 1:
+                        case Common.giftRocket:
                             gift2Icon = giftRocketIcon;
                             gift2Count = style2[1];
                             dataHandler.SaveGiftRocketAmount(style2[1]);
                             Common.giftRocketCount = style2[1];
                             break;
-                        case 2:
+                        case Common.giftNitro:
                             gift2Icon = giftNitroIcon;
                             gift2Count = style2[1];
                             dataHandler.SaveGiftNitroAmount(style2[1]);

@@ -10,9 +10,9 @@ public class GiftConfig : MonoBehaviour
     private DataHandler dataHandler;
 	
     /// <summary>
-    /// Each pair is two gift type codes using the constants above: gem 0, rocket 1, nitro 2.
+    /// Each pair is a gift type, one of the constants above, and its count.
     /// </summary>
-    static int[][] giftStyle1 = {new int[]{0,1},new int[]{0,2},new int[]{2,1}};
+    static int[][] giftStyle1 = {new int[]{giftGem,1},new int[]{giftGem,2},new int[]{giftNitro,1}};
 
     public static int[] GetGiftStyle1()
     {
@@ -27,7 +27,7 @@ public class GiftConfig : MonoBehaviour
             return giftStyle1[2];
     }
     
-	static int[][] giftStyle2 = {new int[]{1,1},new int[]{1,2},new int[]{1,3}};
+	static int[][] giftStyle2 = {new int[]{giftRocket,1},new int[]{giftRocket,2},new int[]{giftRocket,3}};
 	
     public static int[] GetGiftStyle2()
     {
