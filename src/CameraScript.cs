@@ -936,7 +936,7 @@ public class CameraScript : MonoBehaviour
             {
                 isPause = false;
                 Time.timeScale = 1;
-                Screen.sleepTimeout = -1;
+                Screen.sleepTimeout = SleepTimeout.NeverSleep;
             }
             if (GUI.Button(menuRect, "", menuBtnStyle))
             {

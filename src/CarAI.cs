@@ -1033,32 +1033,32 @@ public class CarAI : MonoBehaviour {
 			s.addGreenNomalTexture = null;
 
 		}else if (size ==10){
-			MediumCarCollider s = base.gameObject.GetComponentInChildren<MediumCarCollider>();
-			s.isPerfectMedium =false;
-			if(s.levelTexture !=null){
-				Destroy(s.levelTexture.gameObject);
+			MediumCarCollider m = base.gameObject.GetComponentInChildren<MediumCarCollider>();
+			m.isPerfectMedium =false;
+			if(m.levelTexture !=null){
+				Destroy(m.levelTexture.gameObject);
 			}
-			if(s.zeroNomalTexture!=null){
-				Destroy(s.zeroNomalTexture.gameObject);
+			if(m.zeroNomalTexture!=null){
+				Destroy(m.zeroNomalTexture.gameObject);
 			}
-			if(s.threeNomalTexture!=null){
-				Destroy(s.threeNomalTexture.gameObject);
+			if(m.threeNomalTexture!=null){
+				Destroy(m.threeNomalTexture.gameObject);
 			}
-			if(s.fiveNomalTexture!=null){
-				Destroy(s.fiveNomalTexture.gameObject);
+			if(m.fiveNomalTexture!=null){
+				Destroy(m.fiveNomalTexture.gameObject);
 			}
-			if(s.addBlueNomalTexture!=null){
-				Destroy(s.addBlueNomalTexture.gameObject);
+			if(m.addBlueNomalTexture!=null){
+				Destroy(m.addBlueNomalTexture.gameObject);
 			}
-			if(s.addGreenNomalTexture!=null){
-				Destroy(s.addGreenNomalTexture.gameObject);
+			if(m.addGreenNomalTexture!=null){
+				Destroy(m.addGreenNomalTexture.gameObject);
 			}
-			s.levelTexture = null;
-			s.zeroNomalTexture = null;
-			s.threeNomalTexture = null;
-			s.fiveNomalTexture = null;
-			s.addBlueNomalTexture = null;
-			s.addGreenNomalTexture = null;
+			m.levelTexture = null;
+			m.zeroNomalTexture = null;
+			m.threeNomalTexture = null;
+			m.fiveNomalTexture = null;
+			m.addBlueNomalTexture = null;
+			m.addGreenNomalTexture = null;
 
 		}else if (size ==11){
 			BigCarCollider  b = base.gameObject.GetComponentInChildren<BigCarCollider>();

@@ -252,13 +252,13 @@ public class Common
 
 	public static void lockScreen()
 	{
-		// -2 is Unity's SleepTimeout.SystemSetting, handing the sleep timer back to the device.
-		Screen.sleepTimeout = -2;
+		// Hands the sleep timer back to the device.
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 	}
 
 	public static void unlockScreen()
 	{
-		// -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen on.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 }

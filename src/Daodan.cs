@@ -51,7 +51,7 @@ public class Daodan : MonoBehaviour
 		{
 			// The 2 second lifetime always ends the missile first unless it goes unseen for
 			// longer.
-			if (Time.time > this.creationTime + 2f || Time.time > this.visibleTime + 3f)
+			if (Time.time > this.creationTime + lifeTime || Time.time > this.visibleTime + 3f)
 			{
 				this.daodanAlive = false;
 				UnityEngine.Object.Destroy(base.gameObject);
