@@ -391,25 +391,25 @@ public class GUIHomepage : MonoBehaviour
         float tmpScalingX = 0.9f;
 
 
-        playRect = new Rect((Screen.width - ((Texture)playBtn).width * ratioX) * 0.55f, (Screen.height) * 0.73f, ((Texture)playBtn).width * ratioX, ((Texture)playBtn).height * ratioY);
-        highScoreRect = new Rect((Screen.width - ((Texture)playBtn).width * ratioX) * 0.52f, (Screen.height) * 0.87f, ((Texture)highScoreBtn).width * ratioX * tmpScalingX, ((Texture)highScoreBtn).height * ratioY * tmpScalingX);
-        logoRect = new Rect((Screen.width - ((Texture)gameLogo).width * ratioX) * 0.5f, (Screen.height) * 0.12f, ((Texture)gameLogo).width * ratioX, ((Texture)gameLogo).height * ratioY);
-        rateusRect = new Rect((Screen.width) / 1.65f, (Screen.height) / 60f, ((Texture)rateusBtn).width * ratioX, ((Texture)rateusBtn).height * ratioY);
-        selectMotoRect = new Rect((Screen.width) * 0.07f, (Screen.height) * 0.87f, ((Texture)selectCarBtn).width * ratioX * tmpScalingX, ((Texture)selectCarBtn).height * ratioY * tmpScalingX);
-        selectRoadRect = new Rect((Screen.width) * 0.7f, (Screen.height) * 0.87f, ((Texture)selectRoadBtn).width * ratioX * tmpScalingX, ((Texture)selectRoadBtn).height * ratioY * tmpScalingX);
-        soundRect = new Rect((Screen.width) / 1.25f, (Screen.height) / 60f, ((Texture)soundOffBtn).width * ratioX, ((Texture)soundOffBtn).height * ratioY);
-        giftBtnRect = new Rect((Screen.width) / 1.25f, (Screen.height) * 0.32f, ((Texture)giftPressBtn).width * ratioX, ((Texture)giftPressBtn).height * ratioY);
-        giftScreenBgRect = new Rect((Screen.width - ((Texture)giftScreenBg).width * ratioX) * 0.5f, (Screen.height - ((Texture)giftScreenBg).height * ratioY) * 0.5f, ((Texture)giftScreenBg).width * ratioX, ((Texture)giftScreenBg).height * ratioY);
-        giftCloseBtnRect = new Rect(Screen.width - ((Screen.width - ((Texture)giftScreenBg).width * ratioX) * 0.5f) - ((Texture)giftCloseBtn).width * ratioX * 0.5f, (Screen.height - ((Texture)giftScreenBg).height * ratioY) * 0.5f - ((Texture)giftCloseBtn).height * ratioY * 0.5f, ((Texture)giftCloseBtn).width * ratioX, ((Texture)giftCloseBtn).height * ratioY);
-        gift1Rect = new Rect((Screen.width - ((Texture)giftGemIcon).width * ratioX) * 0.3f, (Screen.height - ((Texture)giftGemIcon).height * ratioY) * 0.54f, ((Texture)giftGemIcon).width * ratioX, ((Texture)giftGemIcon).height * ratioY);
-        gift2Rect = new Rect((Screen.width - ((Texture)giftGemIcon).width * ratioX) * 0.65f, (Screen.height - ((Texture)giftGemIcon).height * ratioY) * 0.54f, ((Texture)giftGemIcon).width * ratioX, ((Texture)giftGemIcon).height * ratioY);
+        playRect = new Rect((Screen.width - playBtn.width * ratioX) * 0.55f, (Screen.height) * 0.73f, playBtn.width * ratioX, playBtn.height * ratioY);
+        highScoreRect = new Rect((Screen.width - playBtn.width * ratioX) * 0.52f, (Screen.height) * 0.87f, highScoreBtn.width * ratioX * tmpScalingX, highScoreBtn.height * ratioY * tmpScalingX);
+        logoRect = new Rect((Screen.width - gameLogo.width * ratioX) * 0.5f, (Screen.height) * 0.12f, gameLogo.width * ratioX, gameLogo.height * ratioY);
+        rateusRect = new Rect((Screen.width) / 1.65f, (Screen.height) / 60f, rateusBtn.width * ratioX, rateusBtn.height * ratioY);
+        selectMotoRect = new Rect((Screen.width) * 0.07f, (Screen.height) * 0.87f, selectCarBtn.width * ratioX * tmpScalingX, selectCarBtn.height * ratioY * tmpScalingX);
+        selectRoadRect = new Rect((Screen.width) * 0.7f, (Screen.height) * 0.87f, selectRoadBtn.width * ratioX * tmpScalingX, selectRoadBtn.height * ratioY * tmpScalingX);
+        soundRect = new Rect((Screen.width) / 1.25f, (Screen.height) / 60f, soundOffBtn.width * ratioX, soundOffBtn.height * ratioY);
+        giftBtnRect = new Rect((Screen.width) / 1.25f, (Screen.height) * 0.32f, giftPressBtn.width * ratioX, giftPressBtn.height * ratioY);
+        giftScreenBgRect = new Rect((Screen.width - giftScreenBg.width * ratioX) * 0.5f, (Screen.height - giftScreenBg.height * ratioY) * 0.5f, giftScreenBg.width * ratioX, giftScreenBg.height * ratioY);
+        giftCloseBtnRect = new Rect(Screen.width - ((Screen.width - giftScreenBg.width * ratioX) * 0.5f) - giftCloseBtn.width * ratioX * 0.5f, (Screen.height - giftScreenBg.height * ratioY) * 0.5f - giftCloseBtn.height * ratioY * 0.5f, giftCloseBtn.width * ratioX, giftCloseBtn.height * ratioY);
+        gift1Rect = new Rect((Screen.width - giftGemIcon.width * ratioX) * 0.3f, (Screen.height - giftGemIcon.height * ratioY) * 0.54f, giftGemIcon.width * ratioX, giftGemIcon.height * ratioY);
+        gift2Rect = new Rect((Screen.width - giftGemIcon.width * ratioX) * 0.65f, (Screen.height - giftGemIcon.height * ratioY) * 0.54f, giftGemIcon.width * ratioX, giftGemIcon.height * ratioY);
         gift1LabelRect = new Rect((Screen.width) * 0.40f, (Screen.height) * 0.52f, 100 * ratioX, 50 * ratioY);
         gift2LabelRect = new Rect((Screen.width) * 0.70f, (Screen.height) * 0.52f, 100 * ratioX, 50 * ratioY);
         updateBgRect =  new Rect(0, 0, Screen.width, Screen.height);
         updateTitleRect = new Rect(0, Screen.height * 0.2f, Screen.width, 50 * ratioY);
         updateDescRect = new Rect(Screen.width * 0.15f, Screen.height * 0.3f, 100 * ratioX, 50 * ratioY);
-        updateTryRect = new Rect((Screen.width - tryBtn.width * ratioX) * 0.3f, (Screen.height) * 3 / 5 + (tryBtn.height * ratioY) * 3 / 4, ((Texture)tryBtn).width * ratioX, ratioY * ((Texture)tryBtn).height);
-        updateCancelRect = new Rect(Screen.width - ((Screen.width - tryBtn.width * ratioX) * 0.3f) - ratioX * ((Texture)cancelBtn).width, (Screen.height) * 3 / 5 + ratioY * cancelBtn.height * 3 / 4, ratioX * ((Texture)cancelBtn).width, ratioY * ((Texture)cancelBtn).height);
+        updateTryRect = new Rect((Screen.width - tryBtn.width * ratioX) * 0.3f, (Screen.height) * 3 / 5 + (tryBtn.height * ratioY) * 3 / 4, tryBtn.width * ratioX, ratioY * tryBtn.height);
+        updateCancelRect = new Rect(Screen.width - ((Screen.width - tryBtn.width * ratioX) * 0.3f) - ratioX * cancelBtn.width, (Screen.height) * 3 / 5 + ratioY * cancelBtn.height * 3 / 4, ratioX * cancelBtn.width, ratioY * cancelBtn.height);
 		
 		int tryWitch = (int)(ratioX * tryBtn.width);
 		int tryHight = (int)(ratioY * tryBtn.height);
@@ -425,8 +425,8 @@ public class GUIHomepage : MonoBehaviour
 		cannelRect = new Rect(Screen.width * 7 / 8 - cancelWitch, Screen.height * 3 / 5 + (tryHight * 3 / 4), cancelWitch, cancelHight);
 		imageThumbRect = new Rect(Screen.width / 8 + 6, Screen.height / 2 - imageHight / 2, imageWitch, imageHight);
 			
-		cancelRect = new Rect(Screen.width / 7, Screen.height / 1.4f, ((Texture)rateCancelBtn).width * ratioX, ((Texture)rateCancelBtn).height * ratioY);
-		okRect = new Rect(Screen.width / 1.5f, Screen.height / 1.4f, ((Texture)rateOkBtn).width * ratioX, ((Texture)rateOkBtn).height * ratioY);
+		cancelRect = new Rect(Screen.width / 7, Screen.height / 1.4f, rateCancelBtn.width * ratioX, rateCancelBtn.height * ratioY);
+		okRect = new Rect(Screen.width / 1.5f, Screen.height / 1.4f, rateOkBtn.width * ratioX, rateOkBtn.height * ratioY);
 		#endregion
 	}
     float ratioX;
