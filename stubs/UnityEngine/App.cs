@@ -51,7 +51,7 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 
 	public static class Time
 	{
